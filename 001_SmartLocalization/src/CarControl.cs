@@ -529,7 +529,7 @@ public class CarControl : MonoBehaviour
 		else if(myTrigger.gameObject.name=="Point(Clone)")
 		{
 			Destroy(myTrigger.gameObject);
-			terrain.GetComponent<Race_respaun>().Point();
+			terrain.GetComponent<Race>().Point(myTrigger.gameObject);
 		}else if(myTrigger.gameObject.name=="DostPoint(Clone)")
 		{
 			Sit("end_del");

@@ -393,7 +393,7 @@ public class CarControl_v2 : MonoBehaviour {
 		}
 		else if(myTrigger.gameObject.name=="Point(Clone)"){
 			Destroy(myTrigger.gameObject);
-			terrain.GetComponent<Race_respaun>().Point();
+			terrain.GetComponent<Race>().Point(myTrigger.gameObject);
 		}
 		else if(myTrigger.gameObject.name=="DostPoint(Clone)"){
 			Sit("end_del");	

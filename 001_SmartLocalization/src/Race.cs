@@ -78,6 +78,15 @@ public class Race : MonoBehaviour {
 	}
 	
 	/// <summary>
+	/// Called by the car that reached a point: that point goes to CreatePoint with this chain's
+	/// count, and the chain moves on by one.
+	/// </summary>
+	public void Point(GameObject reached){
+		CreatePoint(reached, count);
+		count++;
+	}
+	
+	/// <summary>
 	/// count is the index of the point just reached and is incremented locally. Passing 1 spawns
 	/// P2, and passing 14 ends the race. Values of 15 or more only destroy go_point.
 	/// </summary>

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// HUD arrow on the camera. It points at the nearest active object tagged tagToFind and is drawn
+/// at the top of the screen.
+/// </summary>
+public class RadarArrows : MonoBehaviour 
+{
+	public string tagToFind = "kur";
+	public Texture arrow;
+	
+	void OnGUI()
+	{
+		GameObject target = null;
+		float dist = float.MaxValue;
+		foreach(GameObject go in GameObject.FindGameObjectsWithTag(tagToFind))
+		{
+			float d = Vector3.Distance(go.transform.position, transform.position);
+			if(d < dist)
+			{
+				dist = d;
+				target = go;
+			}
+		}
+		if(target == null)
+			return;
+		
+		// The angle is measured in the camera's own frame, so 0 is straight ahead and 90 is to the
+		// right.
+		Vector3 dir = transform.InverseTransformDirection(target.transform.position - transform.position);
+		float angle = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
+		
+		Rect rect = new Rect(Screen.width*0.5f - Screen.height*0.075f, Screen.height*0.12f, Screen.height*0.15f, Screen.height*0.15f);
+		Matrix4x4 m = GUI.matrix;
+		GUIUtility.RotateAroundPivot(angle, rect.center);
+		GUI.DrawTexture(rect, arrow);
+		GUI.matrix = m;
+	}
+}

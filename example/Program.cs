@@ -1,0 +1,7 @@
+namespace Example
+{
+	static class Program
+	{
+		static int Main(string[] args) { return 0; }
+	}
+}

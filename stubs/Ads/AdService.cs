@@ -1,0 +1,46 @@
+// Stand-in for the ad services behind the localized scripts' ad messages (Chartboost and Unity
+// Ads). An ad service is not rebuilt: this component answers the messages the way the services'
+// callbacks would, and logs what would have been shown.
+using UnityEngine;
+using UnityEngine.Hosting;
+
+public class AdService : MonoBehaviour
+{
+	void OnEnable()
+	{
+		Messenger<string>.AddListener("cache chartboost ads", Cache);
+		Messenger<string>.AddListener("show chartboost ads", ShowChartboost);
+		Messenger<bool>.AddListener("show unity ads", ShowUnityAds);
+		Messenger<bool>.AddListener("show unity ads free", ShowUnityAdsFree);
+	}
+
+	void OnDisable()
+	{
+		Messenger<string>.RemoveListener("cache chartboost ads", Cache);
+		Messenger<string>.RemoveListener("show chartboost ads", ShowChartboost);
+		Messenger<bool>.RemoveListener("show unity ads", ShowUnityAds);
+		Messenger<bool>.RemoveListener("show unity ads free", ShowUnityAdsFree);
+	}
+
+	void Cache(string location)
+	{
+		Engine.Log("chartboost: cached " + location);
+		Messenger.Broadcast("loadedVideo");
+	}
+
+	void ShowChartboost(string location)
+	{
+		Engine.Log("chartboost: show " + location);
+		if (location == "reward video") Messenger.Broadcast("showVideo");
+	}
+
+	void ShowUnityAds(bool reward) { Show("unity ads", reward); }
+
+	void ShowUnityAdsFree(bool reward) { Show("unity ads free", reward); }
+
+	void Show(string kind, bool reward)
+	{
+		Engine.Log("unityads: show " + kind + (reward ? " (reward)" : string.Empty));
+		Messenger.Broadcast("finishedAds");
+	}
+}

@@ -1,0 +1,224 @@
+// Stand-in for UnityEngine's object model: Object (with the engine's null semantics for destroyed
+// objects), GameObject, Component, Behaviour and MonoBehaviour. The life cycle itself runs in
+// Hosting/Engine.cs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Hosting;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class ExecuteInEditMode : Attribute { }
+
+	public class Object
+	{
+		string objectName = string.Empty;
+		internal bool destroyed;
+
+		public virtual string name { get { return objectName; } set { objectName = value; } }
+
+		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+		public static bool operator ==(Object a, Object b) { return IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b); }
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public static implicit operator bool(Object o) { return !IsNull(o); }
+		public override bool Equals(object o) { return ReferenceEquals(this, o); }
+		public override int GetHashCode() { return base.GetHashCode(); }
+		public override string ToString() { return name; }
+
+		/// <summary>Returns a copy of the same kind as original: a Transform gives the copy's Transform.</summary>
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			return Engine.Instantiate(original, position, rotation);
+		}
+
+		public static Object Instantiate(Object original)
+		{
+			Transform t = original is GameObject ? ((GameObject)original).transform : ((Component)original).transform;
+			return Engine.Instantiate(original, t.position, t.rotation);
+		}
+
+		/// <summary>Deferred to the end of the frame, as in the engine.</summary>
+		public static void Destroy(Object obj) { Engine.Destroy(obj); }
+
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
+			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+		}
+
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (GameObject go in Engine.Objects())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+			return null;
+		}
+	}
+
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool activeSelfFlag = true;
+		internal bool keepOnLoad;
+		internal bool isPrefab;
+		public string tag = "Untagged";
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			Engine.Register(this);
+			AddComponent<Transform>();
+		}
+
+		public Transform transform { get { return (Transform)components[0]; } }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return activeSelfFlag; } }
+		public bool activeInHierarchy
+		{
+			get { return !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+
+		public void SetActive(bool value) { Engine.SetActive(this, value); }
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type) { return Engine.AddComponent(this, type); }
+
+		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
+
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components)
+				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+			return null;
+		}
+
+		public T[] GetComponents<T>() where T : class
+		{
+			List<T> list = new List<T>();
+			foreach (Component c in components)
+				if (c is T && !c.destroyed) list.Add(c as T);
+			return list.ToArray();
+		}
+
+		public bool CompareTag(string t) { return tag == t; }
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Light light { get { return GetComponent<Light>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+
+		/// <summary>First active object with this name, as in the engine.</summary>
+		public static GameObject Find(string name)
+		{
+			foreach (GameObject go in Engine.Objects())
+				if (go.activeInHierarchy && go.name == name) return go;
+			return null;
+		}
+
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			foreach (GameObject go in Engine.Objects())
+				if (go.activeInHierarchy && go.tag == tag) return go;
+			return null;
+		}
+
+		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			List<GameObject> list = new List<GameObject>();
+			foreach (GameObject go in Engine.Objects())
+				if (go.activeInHierarchy && go.tag == tag) list.Add(go);
+			return list.ToArray();
+		}
+	}
+
+	public class Component : Object
+	{
+		internal GameObject owner;
+
+		public GameObject gameObject { get { return owner; } }
+		public Transform transform { get { return owner.transform; } }
+		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+
+		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return owner.GetComponent(type); }
+		public T[] GetComponents<T>() where T : class { return owner.GetComponents<T>(); }
+		public bool CompareTag(string t) { return owner.tag == t; }
+
+		public Renderer renderer { get { return owner.renderer; } }
+		public AudioSource audio { get { return owner.audio; } }
+		public Light light { get { return owner.light; } }
+		public Rigidbody rigidbody { get { return owner.rigidbody; } }
+		public Camera camera { get { return owner.camera; } }
+		public Collider collider { get { return owner.collider; } }
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledFlag = true;
+
+		public bool enabled
+		{
+			get { return enabledFlag; }
+			set { Engine.SetEnabled(this, value); }
+		}
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started, live;
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+
+		/// <summary>Finds the coroutine method by name, whatever its access, as the engine does.</summary>
+		public Coroutine StartCoroutine(string methodName)
+		{
+			System.Reflection.MethodInfo m = Engine.FindMethod(GetType(), methodName, 0);
+			if (m == null) throw new MissingMethodException(GetType().Name, methodName);
+			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+		}
+
+		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
+
+		public static void print(object message) { Debug.Log(message); }
+	}
+
+	public class YieldInstruction { }
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+		internal string methodName;
+		internal float resumeAt;
+		internal int stepFrame;
+		internal Coroutine waitFor;
+		internal bool done;
+	}
+
+	public sealed class AsyncOperation : YieldInstruction
+	{
+		internal bool loaded;
+		public bool isDone { get { return loaded; } }
+		public float progress { get { return loaded ? 1 : 0; } }
+	}
+}
