@@ -110,7 +110,9 @@ public class Respaun : MonoBehaviour {
 
         if (race == 1)
             {
-
+            instance = Instantiate(Car, RespaunRace.position, RespaunRace.rotation) as Transform;
+            Camera.main.GetComponent<GUI_Level>().Install(instance);
+            Car_Obj = instance;
         }
         else if (race == 0)
         {

@@ -69,6 +69,9 @@ namespace UnityEngine.Hosting
 
 		public static List<GameObject> Objects() { return objects; }
 
+		/// <summary>Every saved setting, ObscuredPrefs' own keys included.</summary>
+		public static IEnumerable<KeyValuePair<string, object>> Prefs() { return PlayerPrefs.All(); }
+
 		/// <summary>Keeps an object for Instantiate only: inactive, while its copies start active.</summary>
 		public static GameObject Prefab(GameObject go)
 		{
