@@ -91,7 +91,6 @@ namespace Example
 			cam.AddComponent<Camera>();
 			cam.AddComponent<AudioListener>();
 			cam.AddComponent<SmoothFollow>();
-			cam.AddComponent<CollisionCamera>();
 			cam.AddComponent<CamDist>();
 			cam.AddComponent<FastBloom>();
 			cam.AddComponent<BlomOnOff>();
@@ -188,6 +187,7 @@ namespace Example
 				gui.FPC = fpc; gui.FPCObj = fpc; gui.Rain = rain.transform;
 				gui.LeftAct = Tex("LeftAct"); gui.LeftOff = Tex("LeftOff"); gui.RightAct = Tex("RightAct"); gui.RightOff = Tex("RightOff");
 				gui.GazAct = Tex("GazAct"); gui.GazOff = Tex("GazOff"); gui.TormozAct = Tex("TormozAct"); gui.TormozOff = Tex("TormozOff");
+				cam.AddComponent<CollisionCamera>();
 				Weather(dl);
 				Obj("Water surface", -40, 0, 80).AddComponent<Renderer>().gameObject.AddComponent<WaterMove>();
 			}
@@ -200,6 +200,8 @@ namespace Example
 				gui.LeftAct = Tex("LeftAct"); gui.LeftOff = Tex("LeftOff"); gui.RightAct = Tex("RightAct"); gui.RightOff = Tex("RightOff");
 				gui.GazAct = Tex("GazAct"); gui.GazOff = Tex("GazOff"); gui.TormozAct = Tex("TormozAct"); gui.TormozOff = Tex("TormozOff");
 				water.AddComponent<MoveWater>();
+				// After GUI_Level, which sets the follow distance each frame, so the pull-in shows.
+				cam.AddComponent<CollisionCamera>();
 				Rain weatherPreset = rain.AddComponent<Rain>();
 				weatherPreset.rain1 = Obj("rain1", 0, 0, 0, null, rain);
 				weatherPreset.rain2 = Obj("rain2", 0, 0, 0, null, rain);

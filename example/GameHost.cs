@@ -171,10 +171,11 @@ namespace Example
 				if (kv.Key.StartsWith(ObscuredPrefs.Prefix, StringComparison.Ordinal)) Print("obscured: " + kv.Key.Substring(ObscuredPrefs.Prefix.Length) + " = " + Convert.ToString(kv.Value, Inv));
 		}
 
+		/// <summary>Active objects at the top of the hierarchy, or every active object with the tag.</summary>
 		void PrintObjects(string tag)
 		{
 			foreach (GameObject go in Engine.Objects().ToArray())
-				if (go.activeInHierarchy && (tag == null || go.tag == tag))
+				if (go.activeInHierarchy && (tag == null ? go.transform.parent == null : go.tag == tag))
 					Print(string.Format(Inv, "object: {0} tag={1} at {2}", go.name, go.tag, go.transform.position));
 		}
 

@@ -26,7 +26,7 @@ namespace UnityEngine.Hosting
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static readonly List<Action> nextFrame = new List<Action>();
 		static readonly List<MonoBehaviour> deferred = new List<MonoBehaviour>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static int building;
 		static string pendingLoad;
 		internal static bool inFixedStep;
@@ -50,6 +50,11 @@ namespace UnityEngine.Hosting
 		/// <summary>Forgets every object, listener, setting and timer, for a fresh start of the host.</summary>
 		public static void Reset(int width, int height, int seed, string prefsFile)
 		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); pendingStart.Clear(); pendingDestroy.Clear(); coroutines.Clear();
 			loads.Clear(); nextFrame.Clear(); deferred.Clear();
 			building = 0; pendingLoad = null; inFixedStep = false; fixedTimeLeft = 0;
@@ -184,7 +189,7 @@ namespace UnityEngine.Hosting
 
 		internal static MethodInfo FindMethod(Type type, string name, int args)
 		{
-			string key = type.FullName + "." + name + "/" + args;
+			var key = (type, name, args);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)

@@ -108,6 +108,15 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
+		/// <summary>Components of the active objects in this object's hierarchy, itself first.</summary>
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			List<T> list = new List<T>();
+			if (activeInHierarchy) list.AddRange(GetComponents<T>());
+			foreach (Transform child in transform.children) list.AddRange(child.gameObject.GetComponentsInChildren<T>());
+			return list.ToArray();
+		}
+
 		public bool CompareTag(string t) { return tag == t; }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

@@ -122,8 +122,8 @@ namespace UnityEngine
 		static void Drive(Rigidbody body, float dt)
 		{
 			List<WheelCollider> wheels = new List<WheelCollider>();
-			foreach (WheelCollider w in Active<WheelCollider>())
-				if (w.attachedRigidbody == body) wheels.Add(w);
+			foreach (WheelCollider w in body.gameObject.GetComponentsInChildren<WheelCollider>())
+				if (w.enabled && w.attachedRigidbody == body) wheels.Add(w);
 			if (wheels.Count == 0) return;
 			float speed = 0, steer = 0, front = float.MinValue, back = float.MaxValue;
 			int steering = 0;
@@ -153,18 +153,24 @@ namespace UnityEngine
 		static void Triggers()
 		{
 			List<BoxCollider> boxes = Active<BoxCollider>();
+			int n = boxes.Count;
+			Rigidbody[] bodies = new Rigidbody[n];
+			Vector3[] mins = new Vector3[n], maxs = new Vector3[n];
+			for (int i = 0; i < n; i++)
+			{
+				bodies[i] = boxes[i].attachedRigidbody;
+				boxes[i].Bounds(out mins[i], out maxs[i]);
+			}
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			List<Tuple<Collider, Collider>> entered = new List<Tuple<Collider, Collider>>();
-			for (int i = 0; i < boxes.Count; i++)
-				for (int j = i + 1; j < boxes.Count; j++)
+			for (int i = 0; i < n; i++)
+				for (int j = i + 1; j < n; j++)
 				{
 					BoxCollider a = boxes[i], b = boxes[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((ra == null && rb == null) || ra == rb) continue;
-					Vector3 amin, amax, bmin, bmax;
-					a.Bounds(out amin, out amax);
-					b.Bounds(out bmin, out bmax);
+					Rigidbody ra = bodies[i], rb = bodies[j];
+					if ((ReferenceEquals(ra, null) && ReferenceEquals(rb, null)) || ReferenceEquals(ra, rb)) continue;
+					Vector3 amin = mins[i], amax = maxs[i], bmin = mins[j], bmax = maxs[j];
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
 					Tuple<Collider, Collider> pair = Tuple.Create<Collider, Collider>(a, b);
 					now.Add(pair);
