@@ -69,6 +69,8 @@ namespace Example
 			{
 				Shop_v2 shop = cam.AddComponent<Shop_v2>();
 				shop.Car1 = cars[0]; shop.Car2 = cars[1]; shop.Car3 = cars[2]; shop.Car4 = cars[3]; shop.Car5 = cars[4];
+				GUIStyle[] stars = { shop.styleNotUpgrade, shop.styleUpgrade1, shop.styleUpgrade2, shop.styleUpgrade3, shop.styleUpgrade4, shop.styleUpgrade5 };
+				for (int i = 0; i < stars.Length; i++) stars[i].normal.background = Tex(i + " stars");
 			}
 			else
 			{
@@ -188,6 +190,7 @@ namespace Example
 				gui.LeftAct = Tex("LeftAct"); gui.LeftOff = Tex("LeftOff"); gui.RightAct = Tex("RightAct"); gui.RightOff = Tex("RightOff");
 				gui.GazAct = Tex("GazAct"); gui.GazOff = Tex("GazOff"); gui.TormozAct = Tex("TormozAct"); gui.TormozOff = Tex("TormozOff");
 				cam.AddComponent<CollisionCamera>();
+				cam.GetComponent<RadarArrows>().arrow = Tex("ar_kur");
 				Weather(dl);
 				Obj("Water surface", -40, 0, 80).AddComponent<Renderer>().gameObject.AddComponent<WaterMove>();
 			}

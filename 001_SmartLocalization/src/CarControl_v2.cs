@@ -428,8 +428,8 @@ public class CarControl_v2 : MonoBehaviour {
 		
 		
 	private void Sit(string i){
-		// CameraBig must carry GUI_Level.
-		CameraBig.GetComponent<GUI_Level>().Situation(i);
+		// CameraBig must carry GUI_Level_v2.
+		CameraBig.GetComponent<GUI_Level_v2>().Situation(i);
 		
 	}
 	

@@ -49,7 +49,7 @@ public class GUI_FPC : MonoBehaviour {
 				
 				FPC.SetActive (false);
 				CamAuto.SetActive(true);//включаем камеру для авто
-				CamAuto.GetComponent<GUI_Level>().SetRectGUIControlAuto();//права контролы для машины расставляем
+				CamAuto.SendMessage("SetRectGUIControlAuto");//права контролы для машины расставляем
 				Rain.GetComponent<PontRainMove>().i = 0;//вырубаем дождь
 				// Resetting the flag makes the hint show again the next time the player is on
 				// foot.
@@ -101,9 +101,8 @@ public class GUI_FPC : MonoBehaviour {
 		
 		PlayerPrefs.Save();
 		
-		// The car is always taken from the Respaun component, replacing any value set in the
-		// inspector.
-		Car = ter.GetComponent<Respaun>().Car_Obj.gameObject;
+		// The car is always looked up by its tag, replacing any value set in the inspector.
+		Car = GameObject.FindGameObjectWithTag("car");
 	}
 	
 	void localisationEng(){

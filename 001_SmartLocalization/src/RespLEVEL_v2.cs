@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class RespLEVEL_v2 : MonoBehaviour {
 	
-	private Transform Car;
+	private GameObject Car;
 	
 
 	public Transform Car1;
@@ -78,22 +78,24 @@ public class RespLEVEL_v2 : MonoBehaviour {
 		
 		int CarChosePlayer=PlayerPrefs.GetInt("CarChose");
 		
-		if (CarChosePlayer==1) {Car=Car1;}
-		else if (CarChosePlayer==2) {Car=Car2;}
-		else if (CarChosePlayer==3) {Car=Car3;}
-		else if (CarChosePlayer==4) {Car=Car4;}
-		else if (CarChosePlayer==5) {Car=Car5;}
+		if (CarChosePlayer==1) {Car=Car1.gameObject;}
+		else if (CarChosePlayer==2) {Car=Car2.gameObject;}
+		else if (CarChosePlayer==3) {Car=Car3.gameObject;}
+		else if (CarChosePlayer==4) {Car=Car4.gameObject;}
+		else if (CarChosePlayer==5) {Car=Car5.gameObject;}
 
 
 		if (!PlayerPrefs.HasKey ("Race")) {
 			PlayerPrefs.SetInt ("Race", 0);		
 		} 
 		
-		// race is also handed to GUI_Level_v2. A value of 0 runs Resp, 1 spawns nothing here, and
-		// any other value runs ResDostavka.
+		// race is also handed to GUI_Level_v2. A value of 0 runs Resp, 1 puts the car at
+		// RespaunRace, and any other value runs ResDostavka.
 		race=PlayerPrefs.GetInt("Race");
 		Camera.mainCamera.GetComponent<GUI_Level_v2>().type_race=race;
 		if (race==1){
+			instance=Instantiate(Car, RespaunRace.position, RespaunRace.rotation) as GameObject;
+			Camera.mainCamera.GetComponent<GUI_Level_v2>().Install(instance);
 		} else if (race==0) {
 						Resp ();
 				} else {ResDostavka();}
@@ -153,6 +155,7 @@ public class RespLEVEL_v2 : MonoBehaviour {
 		}else {
 			instance=Instantiate(Car, Respaun4.position,Respaun4.rotation) as GameObject;
 		} 		
+		Camera.mainCamera.GetComponent<GUI_Level_v2>().Install(instance);
 		
 		
 		// r is 1–8. Both 7 and 8 use CP7, so CP7 has a 2/8 chance and CP8 is not picked here.
@@ -177,8 +180,6 @@ public class RespLEVEL_v2 : MonoBehaviour {
 		}else {
 			instance=Instantiate(Count, CP1.position, CP1.rotation) as GameObject;
 		}
-		// Only this first pickup is passed to Install. The two spawned below are not.
-		Camera.mainCamera.GetComponent<GUI_Level_v2>().Install(instance);
 		
 		
 		

@@ -119,6 +119,9 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return tag == t; }
 
+		/// <summary>Calls the method of that name on every running script of this object.</summary>
+		public void SendMessage(string methodName) { Engine.SendToObject(this, methodName); }
+
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
