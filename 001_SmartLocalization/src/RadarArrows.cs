@@ -1,25 +1,44 @@
 using UnityEngine;
 
 /// <summary>
-/// HUD arrow on the camera. It points at the nearest active object tagged tagToFind and is drawn
-/// at the top of the screen.
+/// HUD arrow on the camera. It points at the target of the last "arrow" message while that is on,
+/// otherwise at the nearest active object tagged tagToFind, and is drawn at the top of the screen.
 /// </summary>
 public class RadarArrows : MonoBehaviour 
 {
 	public string tagToFind = "kur";
 	public Texture arrow;
+	GameObject messageTarget;
+	
+	void OnEnable()
+	{
+		Messenger<GameObject,bool>.AddListener("arrow", Arrow);
+	}
+	
+	void OnDisable()
+	{
+		Messenger<GameObject,bool>.RemoveListener("arrow", Arrow);
+	}
+	
+	private void Arrow(GameObject target, bool on)
+	{
+		messageTarget = on ? target : null;
+	}
 	
 	void OnGUI()
 	{
-		GameObject target = null;
+		GameObject target = messageTarget;
 		float dist = float.MaxValue;
-		foreach(GameObject go in GameObject.FindGameObjectsWithTag(tagToFind))
+		if(target == null)
 		{
-			float d = Vector3.Distance(go.transform.position, transform.position);
-			if(d < dist)
+			foreach(GameObject go in GameObject.FindGameObjectsWithTag(tagToFind))
 			{
-				dist = d;
-				target = go;
+				float d = Vector3.Distance(go.transform.position, transform.position);
+				if(d < dist)
+				{
+					dist = d;
+					target = go;
+				}
 			}
 		}
 		if(target == null)

@@ -170,12 +170,12 @@ public class CarInput : MonoBehaviour {
 	}
 	
 	void CarGUI(bool i){
-		// Re-finds the pedals by tag on every call, replacing inspector references. A missing tag
-		// throws.
-		leftPedalGUI= GameObject.FindGameObjectWithTag ("LeftSteer").GetComponent<GUITexture>();
-		rightPedalGUI= GameObject.FindGameObjectWithTag ("RightSteer").GetComponent<GUITexture>();
-		gasPedalGUI = GameObject.FindGameObjectWithTag ("GasPedal").GetComponent<GUITexture>();
-		brakePedalGUI = GameObject.FindGameObjectWithTag ("BrakePedal").GetComponent<GUITexture>();
+		// Finds by tag only the pedals the inspector left unset: the tag search misses the steer
+		// pedals hidden in tilt mode.
+		if(!leftPedalGUI) leftPedalGUI= GameObject.FindGameObjectWithTag ("LeftSteer").GetComponent<GUITexture>();
+		if(!rightPedalGUI) rightPedalGUI= GameObject.FindGameObjectWithTag ("RightSteer").GetComponent<GUITexture>();
+		if(!gasPedalGUI) gasPedalGUI = GameObject.FindGameObjectWithTag ("GasPedal").GetComponent<GUITexture>();
+		if(!brakePedalGUI) brakePedalGUI = GameObject.FindGameObjectWithTag ("BrakePedal").GetComponent<GUITexture>();
 		leftPedalGUI.enabled = i;
 		rightPedalGUI.enabled = i;
 		gasPedalGUI.enabled = i;

@@ -92,8 +92,7 @@ public class EnterExitCamera : MonoBehaviour {
 				car = hit.collider.gameObject.transform.parent.gameObject;
 
 				if(Input.GetKeyDown(KeyCode.E)){					
-					// The E key broadcasts "rainTarget" before "carOutIn"; the button sends only
-					// "carOutIn".
+					// "rainTarget" goes before "carOutIn", from the E key and the button alike.
 					Messenger<GameObject>.Broadcast ("rainTarget", car); 
 					Messenger<GameObject, bool>.Broadcast ("carOutIn",car, true);
 				}
@@ -108,6 +107,7 @@ public class EnterExitCamera : MonoBehaviour {
 			// The button is 0.8 screen heights wide and centred horizontally; at 1920x1080 it sits
 			// at x=528, 864 wide and about 316 tall.
 			if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.4f, 0, Screen.height * 0.8f, Screen.height * 0.293f), langManager.GetTextValue ("sitInCar"), st_begin)) {
+				Messenger<GameObject>.Broadcast ("rainTarget", car);
 				Messenger<GameObject, bool>.Broadcast ("carOutIn",car, true);
 				showGui = false;
 			}
