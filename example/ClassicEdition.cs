@@ -145,35 +145,22 @@ namespace Example
 			Transform[] p = Points("P", 14, 100, 20, 0, 20);
 			Transform raceStart = Obj("RespaunRace", 100, 0, 0).transform;
 
-			if (v2)
+			// Respaun and RespLEVEL_v2 name their fields alike.
+			dynamic resp = v2 ? (object)terrain.AddComponent<RespLEVEL_v2>() : terrain.AddComponent<Respaun>();
+			resp.Car1 = cars[0]; resp.Car2 = cars[1]; resp.Car3 = cars[2]; resp.Car4 = cars[3]; resp.Car5 = cars[4];
+			resp.Respaun1 = spawn[0]; resp.Respaun2 = spawn[1]; resp.Respaun3 = spawn[2]; resp.Respaun4 = spawn[3];
+			resp.CP1 = cp[0]; resp.CP2 = cp[1]; resp.CP3 = cp[2]; resp.CP4 = cp[3]; resp.CP5 = cp[4]; resp.CP6 = cp[5]; resp.CP7 = cp[6];
+			resp.CP8 = cp[7]; resp.CP9 = cp[8]; resp.CP10 = cp[9]; resp.CP11 = cp[10]; resp.CP12 = cp[11]; resp.CP13 = cp[12];
+			resp.CP14 = cp[13]; resp.CP15 = cp[14]; resp.CP16 = cp[15]; resp.CP17 = cp[16]; resp.CP18 = cp[17]; resp.CP19 = cp[18];
+			resp.D1 = d[0]; resp.D2 = d[1]; resp.D3 = d[2]; resp.D4 = d[3];
+			resp.D11 = dd[0]; resp.D21 = dd[1]; resp.D31 = dd[2]; resp.D41 = dd[3];
+			resp.RespaunRace = raceStart;
+			resp.Count = coin.transform;
+			resp.DostPoint = drop.transform;
+			if (!v2)
 			{
-				RespLEVEL_v2 resp = terrain.AddComponent<RespLEVEL_v2>();
-				resp.Car1 = cars[0]; resp.Car2 = cars[1]; resp.Car3 = cars[2]; resp.Car4 = cars[3]; resp.Car5 = cars[4];
-				resp.Respaun1 = spawn[0]; resp.Respaun2 = spawn[1]; resp.Respaun3 = spawn[2]; resp.Respaun4 = spawn[3];
-				resp.CP1 = cp[0]; resp.CP2 = cp[1]; resp.CP3 = cp[2]; resp.CP4 = cp[3]; resp.CP5 = cp[4]; resp.CP6 = cp[5]; resp.CP7 = cp[6];
-				resp.CP8 = cp[7]; resp.CP9 = cp[8]; resp.CP10 = cp[9]; resp.CP11 = cp[10]; resp.CP12 = cp[11]; resp.CP13 = cp[12];
-				resp.CP14 = cp[13]; resp.CP15 = cp[14]; resp.CP16 = cp[15]; resp.CP17 = cp[16]; resp.CP18 = cp[17]; resp.CP19 = cp[18];
-				resp.D1 = d[0]; resp.D2 = d[1]; resp.D3 = d[2]; resp.D4 = d[3];
-				resp.D11 = dd[0]; resp.D21 = dd[1]; resp.D31 = dd[2]; resp.D41 = dd[3];
-				resp.RespaunRace = raceStart;
-				resp.Count = coin.transform;
-				resp.DostPoint = drop.transform;
-			}
-			else
-			{
-				Respaun resp = terrain.AddComponent<Respaun>();
-				resp.Car1 = cars[0]; resp.Car2 = cars[1]; resp.Car3 = cars[2]; resp.Car4 = cars[3]; resp.Car5 = cars[4];
-				resp.Respaun1 = spawn[0]; resp.Respaun2 = spawn[1]; resp.Respaun3 = spawn[2]; resp.Respaun4 = spawn[3];
-				resp.CP1 = cp[0]; resp.CP2 = cp[1]; resp.CP3 = cp[2]; resp.CP4 = cp[3]; resp.CP5 = cp[4]; resp.CP6 = cp[5]; resp.CP7 = cp[6];
-				resp.CP8 = cp[7]; resp.CP9 = cp[8]; resp.CP10 = cp[9]; resp.CP11 = cp[10]; resp.CP12 = cp[11]; resp.CP13 = cp[12];
-				resp.CP14 = cp[13]; resp.CP15 = cp[14]; resp.CP16 = cp[15]; resp.CP17 = cp[16]; resp.CP18 = cp[17]; resp.CP19 = cp[18];
-				resp.D1 = d[0]; resp.D2 = d[1]; resp.D3 = d[2]; resp.D4 = d[3];
-				resp.D11 = dd[0]; resp.D21 = dd[1]; resp.D31 = dd[2]; resp.D41 = dd[3];
 				resp.TR1 = tr[0]; resp.TR2 = tr[1]; resp.TR3 = tr[2]; resp.TR4 = tr[3]; resp.TR5 = tr[4];
 				resp.Tractor = tractor;
-				resp.RespaunRace = raceStart;
-				resp.Count = coin.transform;
-				resp.DostPoint = drop.transform;
 			}
 
 			Race race = terrain.AddComponent<Race>();
@@ -182,13 +169,13 @@ namespace Example
 			race.terrain = terrain.transform;
 			race.point = point.transform;
 
+			dynamic gui = v2 ? (object)cam.AddComponent<GUI_Level_v2>() : cam.AddComponent<GUI_Level>();
+			gui.Gas = gas; gui.Tormoz = brake; gui.Left = left; gui.Right = right; gui.TouchRotation = turn;
+			gui.FPC = fpc; gui.FPCObj = fpc; gui.Rain = rain.transform;
+			gui.LeftAct = Tex("LeftAct"); gui.LeftOff = Tex("LeftOff"); gui.RightAct = Tex("RightAct"); gui.RightOff = Tex("RightOff");
+			gui.GazAct = Tex("GazAct"); gui.GazOff = Tex("GazOff"); gui.TormozAct = Tex("TormozAct"); gui.TormozOff = Tex("TormozOff");
 			if (v2)
 			{
-				GUI_Level_v2 gui = cam.AddComponent<GUI_Level_v2>();
-				gui.Gas = gas; gui.Tormoz = brake; gui.Left = left; gui.Right = right; gui.TouchRotation = turn;
-				gui.FPC = fpc; gui.FPCObj = fpc; gui.Rain = rain.transform;
-				gui.LeftAct = Tex("LeftAct"); gui.LeftOff = Tex("LeftOff"); gui.RightAct = Tex("RightAct"); gui.RightOff = Tex("RightOff");
-				gui.GazAct = Tex("GazAct"); gui.GazOff = Tex("GazOff"); gui.TormozAct = Tex("TormozAct"); gui.TormozOff = Tex("TormozOff");
 				cam.AddComponent<CollisionCamera>();
 				cam.GetComponent<RadarArrows>().arrow = Tex("ar_kur");
 				Weather(dl);
@@ -196,12 +183,8 @@ namespace Example
 			}
 			else
 			{
-				GUI_Level gui = cam.AddComponent<GUI_Level>();
-				gui.Gas = gas; gui.Tormoz = brake; gui.Left = left; gui.Right = right; gui.TouchRotation = turn;
-				gui.FPC = fpc; gui.FPCObj = fpc; gui.Rain = rain.transform; gui.vid_iznutri = inside;
+				gui.vid_iznutri = inside;
 				gui.ar_kur = Tex("ar_kur"); gui.ar_car = Tex("ar_car");
-				gui.LeftAct = Tex("LeftAct"); gui.LeftOff = Tex("LeftOff"); gui.RightAct = Tex("RightAct"); gui.RightOff = Tex("RightOff");
-				gui.GazAct = Tex("GazAct"); gui.GazOff = Tex("GazOff"); gui.TormozAct = Tex("TormozAct"); gui.TormozOff = Tex("TormozOff");
 				water.AddComponent<MoveWater>();
 				// After GUI_Level, which sets the follow distance each frame, so the pull-in shows.
 				cam.AddComponent<CollisionCamera>();
@@ -266,25 +249,19 @@ namespace Example
 				frontMesh[i] = Obj("Wheel Forward " + side, x, 0.4f, 1.3f, null, car).transform;
 				rearMesh[i] = Obj("Wheel Back " + side, x, 0.4f, -1.3f, null, car).transform;
 			}
-			if (v2 && tag == "car")
-			{
-				CarControl_v2 c = car.AddComponent<CarControl_v2>();
-				c.stop_signal = stop; c.fary = lights; c.terrain = terrain; c.Cam1 = cam1.transform; c.Cam2 = cam2.transform;
-				c.WColForward = front; c.WColBack = rear; c.wheelsF = frontMesh; c.wheelsB = rearMesh; c.COM = com.transform;
-				c.dirt_fr = dirt[0]; c.dirt_fl = dirt[1]; c.dirt_br = dirt[2]; c.dirt_bl = dirt[3];
-				c.dirt_light = Mat("dirt light"); c.dirt_heavi = Mat("dirt heavy"); c.dirt_water = Mat("dirt water");
-				c.audio = sound; c.vid_iznutri = inside; c.korpus = body; c.Rull = wheel; c.CameraBig = cam; c.CameraSmall = small;
-				wheel.AddComponent<testText>();
-				Obj("Camera point", 0, 3, -6, null, car).AddComponent<CamConstPos>().COM = com.transform;
-			}
+			// CarControl and CarControl_v2 name their fields alike; tractors keep CarControl.
+			dynamic c = v2 && tag == "car" ? (object)car.AddComponent<CarControl_v2>() : car.AddComponent<CarControl>();
+			c.stop_signal = stop; c.fary = lights; c.terrain = terrain; c.Cam1 = cam1.transform; c.Cam2 = cam2.transform;
+			c.WColForward = front; c.WColBack = rear; c.wheelsF = frontMesh; c.wheelsB = rearMesh; c.COM = com.transform;
+			c.dirt_fr = dirt[0]; c.dirt_fl = dirt[1]; c.dirt_br = dirt[2]; c.dirt_bl = dirt[3];
+			c.dirt_light = Mat("dirt light"); c.dirt_heavi = Mat("dirt heavy"); c.dirt_water = Mat("dirt water");
+			c.audio = sound; c.korpus = body; c.Rull = wheel; c.CameraBig = cam; c.CameraSmall = small;
+			if (c is CarControl) c.zad_xod = back;
 			else
 			{
-				CarControl c = car.AddComponent<CarControl>();
-				c.stop_signal = stop; c.fary = lights; c.zad_xod = back; c.terrain = terrain; c.Cam1 = cam1.transform; c.Cam2 = cam2.transform;
-				c.WColForward = front; c.WColBack = rear; c.wheelsF = frontMesh; c.wheelsB = rearMesh; c.COM = com.transform;
-				c.dirt_fr = dirt[0]; c.dirt_fl = dirt[1]; c.dirt_br = dirt[2]; c.dirt_bl = dirt[3];
-				c.dirt_light = Mat("dirt light"); c.dirt_heavi = Mat("dirt heavy"); c.dirt_water = Mat("dirt water");
-				c.audio = sound; c.korpus = body; c.Rull = wheel; c.CameraBig = cam; c.CameraSmall = small;
+				c.vid_iznutri = inside;
+				wheel.AddComponent<testText>();
+				Obj("Camera point", 0, 3, -6, null, car).AddComponent<CamConstPos>().COM = com.transform;
 			}
 			return car;
 		}
