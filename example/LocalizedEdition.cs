@@ -91,7 +91,7 @@ namespace Example
 			input.gasPedalGUI = Pedal("Gas", "GasPedal", 0.9f);
 			controls.AddComponent<PauseManager>();
 			controls.AddComponent<SoundManager>();
-			controls.AddComponent<MessageGUI>();
+			controls.AddComponent<GUIMessege>();
 
 			if (vsPlayer)
 			{
