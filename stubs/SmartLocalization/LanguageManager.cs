@@ -24,12 +24,9 @@ namespace SmartLocalization
 			get { return instance ?? (instance = new LanguageManager()); }
 		}
 
-		public string CurrentLanguage { get; private set; }
-
 		public void ChangeLanguage(string languageCode)
 		{
 			texts.Clear();
-			CurrentLanguage = languageCode;
 			foreach (string line in File.ReadAllLines(Path.Combine(Folder, languageCode + ".txt")))
 			{
 				int eq = line.IndexOf('=');

@@ -315,12 +315,6 @@ namespace UnityEngine.Hosting
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
-		{
-			foreach (Coroutine co in coroutines)
-				if (co.owner == owner && (name == null || co.methodName == name)) co.done = true;
-		}
-
 		static void Step(Coroutine co)
 		{
 			try

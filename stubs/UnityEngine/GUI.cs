@@ -13,7 +13,6 @@ namespace UnityEngine
 	public sealed class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor;
 	}
 
 	public sealed class GUIStyle
@@ -28,7 +27,7 @@ namespace UnityEngine
 		{
 			name = other.name;
 			fontSize = other.fontSize;
-			normal = new GUIStyleState { background = other.normal.background, textColor = other.normal.textColor };
+			normal = new GUIStyleState { background = other.normal.background };
 		}
 	}
 
@@ -64,15 +63,12 @@ namespace UnityEngine
 		}
 
 		public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text, style); }
-		public static void Box(Rect position, string text) { Record("Box", position, text, null); }
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Record("Button", position, text, style);
 			return Take(position);
 		}
-
-		public static bool Button(Rect position, string text) { return Button(position, text, null); }
 
 		public static void DrawTexture(Rect position, Texture image)
 		{

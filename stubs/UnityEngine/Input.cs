@@ -16,11 +16,9 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static class Input
@@ -42,7 +40,7 @@ namespace UnityEngine
 		{
 			Vector2 delta = current.Count > 0 ? position - current[0].position : Vector2.zero;
 			current.Clear();
-			current.Add(new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase, tapCount = 1 });
+			current.Add(new Touch { position = position, deltaPosition = delta, phase = phase });
 		}
 
 		public static void ClearTouches() { current.Clear(); }

@@ -27,18 +27,11 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		/// <summary>Returns a copy of the same kind as original: a Transform gives the copy's Transform.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Engine.Instantiate(original, position, rotation);
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			Transform t = original is GameObject ? ((GameObject)original).transform : ((Component)original).transform;
-			return Engine.Instantiate(original, t.position, t.rotation);
 		}
 
 		/// <summary>Deferred to the end of the frame, as in the engine.</summary>
@@ -68,8 +61,6 @@ namespace UnityEngine
 		internal bool isPrefab;
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -117,8 +108,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		/// <summary>Calls the method of that name on every running script of this object.</summary>
 		public void SendMessage(string methodName) { Engine.SendToObject(this, methodName); }
 
@@ -144,8 +133,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> list = new List<GameObject>();
@@ -165,16 +152,9 @@ namespace UnityEngine
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T[] GetComponents<T>() where T : class { return owner.GetComponents<T>(); }
-		public bool CompareTag(string t) { return owner.tag == t; }
 
-		public Renderer renderer { get { return owner.renderer; } }
-		public AudioSource audio { get { return owner.audio; } }
-		public Light light { get { return owner.light; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Camera camera { get { return owner.camera; } }
-		public Collider collider { get { return owner.collider; } }
 	}
 
 	public class Behaviour : Component
@@ -201,11 +181,6 @@ namespace UnityEngine
 			if (m == null) throw new MissingMethodException(GetType().Name, methodName);
 			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
 		}
-
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -231,6 +206,5 @@ namespace UnityEngine
 	{
 		internal bool loaded;
 		public bool isDone { get { return loaded; } }
-		public float progress { get { return loaded ? 1 : 0; } }
 	}
 }

@@ -10,9 +10,7 @@ namespace UnityEngine
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
-		public float mass = 1;
 		public bool isKinematic;
 	}
 
@@ -58,8 +56,6 @@ namespace UnityEngine
 	public struct WheelHit
 	{
 		public Vector3 point;
-		public Vector3 normal;
-		public Collider collider;
 	}
 
 	public sealed class WheelCollider : Collider
@@ -69,12 +65,11 @@ namespace UnityEngine
 		public float brakeTorque;
 		public float steerAngle;
 		public float rpm { get; internal set; }
-		public bool isGrounded { get { return true; } }
 
 		/// <summary>Always on the ground, right below the wheel.</summary>
 		public bool GetGroundHit(out WheelHit hit)
 		{
-			hit = new WheelHit { point = transform.position - transform.up * radius, normal = transform.up };
+			hit = new WheelHit { point = transform.position - transform.up * radius };
 			return true;
 		}
 	}
@@ -146,7 +141,6 @@ namespace UnityEngine
 			t.position = t.position + t.forward * speed * dt;
 			t.Rotate(new Vector3(0, yawRate * dt, 0), Space.World);
 			body.velocity = t.forward * speed;
-			body.angularVelocity = new Vector3(0, yawRate * Mathf.Deg2Rad, 0);
 		}
 
 		/// <summary>Overlaps between a body's colliders and triggers send OnTriggerEnter/Exit to both sides.</summary>
@@ -219,12 +213,6 @@ namespace UnityEngine
 				hit = new RaycastHit { point = origin + dir * near, distance = near, collider = box };
 			}
 			return found;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			RaycastHit hit;
-			return Raycast(origin, direction, out hit, maxDistance);
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit)

@@ -25,14 +25,12 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float time { get { return scaledTime; } }
 		public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : frameDelta * timeScale; } }
-		public static float unscaledDeltaTime { get { return frameDelta; } }
 
-		internal static void Reset() { frameDelta = 0; scaledTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; frameCount = 0; realtimeSinceStartup = 0; }
+		internal static void Reset() { frameDelta = 0; scaledTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; frameCount = 0; }
 		internal static void BeginFrame(float dt) { frameDelta = dt; frameCount++; }
-		internal static void EndFrame() { scaledTime += frameDelta * timeScale; realtimeSinceStartup += frameDelta; }
+		internal static void EndFrame() { scaledTime += frameDelta * timeScale; }
 	}
 
 	public static class Screen
@@ -47,14 +45,11 @@ namespace UnityEngine
 		public static int Range(int min, int max) { return max <= min ? min : Engine.random.Next(min, max); }
 		/// <summary>max is included.</summary>
 		public static float Range(float min, float max) { return min + (float)Engine.random.NextDouble() * (max - min); }
-		public static float value { get { return (float)Engine.random.NextDouble(); } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log("log: " + Convert.ToString(message, CultureInfo.InvariantCulture)); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public static class Application
@@ -114,7 +109,6 @@ namespace UnityEngine
 		internal static IEnumerable<KeyValuePair<string, object>> All() { return values; }
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
