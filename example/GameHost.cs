@@ -194,14 +194,6 @@ namespace Example
 
 		// ---- for tests
 
-		/// <summary>Starts a host as the console would and runs the commands given.</summary>
-		public static GameHost Play(string[] args, params string[] commands)
-		{
-			GameHost host = new GameHost(args).Start();
-			foreach (string c in commands) host.Execute(c);
-			return host;
-		}
-
 		public bool Printed(string text) { return Lines.Any(l => l.Contains(text)); }
 	}
 }

@@ -1,5 +1,4 @@
 // The localized edition's jobs, each played through the host from its start.
-using System.IO;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -8,37 +7,30 @@ using Xunit;
 
 public class LocalizedTests : System.IDisposable
 {
-	readonly System.Collections.Generic.List<string> files = new System.Collections.Generic.List<string>();
+	readonly Session session = new Session();
 
-	public void Dispose() { foreach (string f in files) File.Delete(f); }
+	public void Dispose() { session.Dispose(); }
 
-	string Prefs(params string[] lines)
+	/// <summary>This test's prefs file, holding the settings given when there are any.</summary>
+	Session Prefs(params string[] pairs) { return pairs.Length > 0 ? session.Saved(pairs) : session; }
+
+	static GameHost Play(string args, Session prefs, params string[] commands)
 	{
-		string file = Path.GetTempFileName();
-		File.WriteAllLines(file, lines);
-		files.Add(file);
-		return file;
-	}
-
-	static GameHost Play(string args, string prefs, params string[] commands)
-	{
-		return GameHost.Play((args + " --prefs " + prefs).Split(' '), commands);
+		return prefs.Start(args.Split(' ')).Do(commands).Host;
 	}
 
 	static string[] Scenes(GameHost host) { return host.Lines.Where(l => l.StartsWith("scene: ")).ToArray(); }
 
-	static void NoException(GameHost host) { Assert.DoesNotContain(host.Lines, l => l.StartsWith("exception:")); }
-
 	[Fact]
 	public void Menu_MovesThePlainBalanceAndGivesTheGiftOnceThenOpensTheChosenMap()
 	{
-		string prefs = Prefs("i\tMany\t1234");
+		Session prefs = Prefs("Many=1234");
 		GameHost host = Play("localized", prefs, "frames 2", "click Game");
 		Assert.Contains("obscured: Many = 41234", host.Execute("prefs"));
 		foreach (string c in new[] { "click Thank you", "click Game", "click Free ride", "click Map 1", "frames 2", "quit" }) host.Execute(c);
 		Assert.True(host.Printed("analytics: level3"));
 		Assert.Equal(new[] { "scene: menu", "scene: loadLevel", "scene: level3" }, Scenes(host));
-		NoException(host);
+		session.NoExceptions();
 
 		host = Play("localized", prefs, "frames 2", "click Garage", "frames 2");
 		Assert.Contains("obscured: Many = 41234", host.Execute("prefs"));
@@ -48,7 +40,7 @@ public class LocalizedTests : System.IDisposable
 	[Fact]
 	public void Menu_SavesSettingsAndLanguageAndAnswersTheExitDialog()
 	{
-		string prefs = Prefs();
+		Session prefs = Prefs();
 		GameHost host = Play("localized --language German", prefs, "frames 2", "gui");
 		Assert.True(host.Printed("\"Spielen\""));
 		// Music, sound and shadows are the first switches still on; 3 is texture quality, then distance.
@@ -66,7 +58,7 @@ public class LocalizedTests : System.IDisposable
 		Assert.True(host.Printed("chartboost: show more game"));
 		host.Execute("click نعم");
 		Assert.True(host.Printed("host: application quit"));
-		NoException(host);
+		session.NoExceptions();
 
 		host = Play("localized --language German", prefs, "frames 2");
 		Assert.Contains(host.Execute("gui"), l => l.Contains("\"العب\""));
@@ -76,15 +68,15 @@ public class LocalizedTests : System.IDisposable
 	[Fact]
 	public void Loader_ReachesTheSavedScene()
 	{
-		GameHost host = Play("localized loadLevel", Prefs("s\tloadLevel\trace3"), "frames 2");
+		GameHost host = Play("localized loadLevel", Prefs("loadLevel=race3"), "frames 2");
 		Assert.Equal(new[] { "scene: loadLevel", "scene: race3" }, Scenes(host));
-		NoException(host);
+		session.NoExceptions();
 	}
 
 	[Fact]
 	public void Garage_BrowsesEarnsBuysSelectsAndUpgrades()
 	{
-		GameHost host = Play("localized garage", Prefs("i\tObscuredPrefs/Many\t38000"), "frames 2", "click st_left");
+		GameHost host = Play("localized garage", Prefs("ObscuredPrefs/Many=38000"), "frames 2", "click st_left");
 		Assert.Contains("gui: Box \"100\" style=st_charCar rect=(288, 191, 108, 108)", host.Execute("gui"));
 		foreach (string c in new[] { "click st_right", "click st_right", "click Buy" }) host.Execute(c);
 		Assert.Contains(host.Execute("gui"), l => l.Contains("\"Not enough: 12000\""));
@@ -108,7 +100,7 @@ public class LocalizedTests : System.IDisposable
 		host.Execute("click Menu");
 		host.Execute("frames 2");
 		Assert.Equal(new[] { "scene: garage", "scene: loadLevel", "scene: menu" }, Scenes(host));
-		NoException(host);
+		session.NoExceptions();
 	}
 
 	[Fact]
@@ -158,7 +150,7 @@ public class LocalizedTests : System.IDisposable
 		foreach (string c in new[] { "click st_pause", "click Restart", "place Car 0 0 0 0 90", "frames 2", "click Put the car back", "click st_pause", "click Main menu", "frames 2" })
 			host.Execute(c);
 		Assert.Equal(new[] { "scene: level", "scene: level", "scene: level", "scene: loadLevel", "scene: menu" }, Scenes(host));
-		NoException(host);
+		session.NoExceptions();
 	}
 
 	[Fact]
@@ -181,7 +173,7 @@ public class LocalizedTests : System.IDisposable
 		Assert.Single(host.Execute("objects race"));
 		host.Execute("click OK");
 		Assert.DoesNotContain(host.Execute("gui"), l => l.StartsWith("gui: Texture"));
-		NoException(host);
+		session.NoExceptions();
 	}
 
 	[Fact]
@@ -200,7 +192,7 @@ public class LocalizedTests : System.IDisposable
 		Assert.Contains(host.Execute("gui"), l => l.Contains("\"Delivered! Thank you.\""));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Single(host.Execute("objects dev"));
-		NoException(host);
+		session.NoExceptions();
 	}
 
 	[Fact]
@@ -215,7 +207,7 @@ public class LocalizedTests : System.IDisposable
 		Assert.Null(GameObject.Find("finish(Clone)"));
 		host.Execute("wait 2");
 		Assert.Equal(new Vector3(0, 0, 80), GameObject.Find("finish(Clone)").transform.position);
-		NoException(host);
+		session.NoExceptions();
 	}
 
 	[Fact]
@@ -238,13 +230,13 @@ public class LocalizedTests : System.IDisposable
 		Assert.Null(GameObject.Find("Walker"));
 		Assert.Equal(GameObject.Find("Car").transform.position.z, rain.position.z);
 		Assert.True(rain.position.z > 1);
-		NoException(host);
+		session.NoExceptions();
 	}
 
 	[Fact]
 	public void WeatherSoundCameraAndAds()
 	{
-		GameHost host = Play("localized level --seed 5", Prefs("i\tset_shadows\t1", "i\tset_sound\t0"), "frames 2", "click st_set");
+		GameHost host = Play("localized level --seed 5", Prefs("set_shadows=1", "set_sound=0"), "frames 2", "click st_set");
 		Light light = GameObject.FindGameObjectWithTag("dl").GetComponent<Light>();
 		Assert.Equal(LightShadows.None, light.shadows);
 		Assert.Equal(new Vector3(0, 130, 0), GameObject.Find("rain heavy(Clone)").transform.position);
@@ -265,9 +257,9 @@ public class LocalizedTests : System.IDisposable
 		Assert.True(GameObject.Find("clickAudio").GetComponent<AudioSource>().isPlaying);
 		host.Execute("click Restart");
 		Assert.True(host.Printed("admob: show interstitial"));
-		NoException(host);
+		session.NoExceptions();
 
-		Play("localized level --seed 1", Prefs("i\tset_shadows\t1"), "frames 2");
+		Play("localized level --seed 1", Prefs("set_shadows=1"), "frames 2");
 		Assert.Equal(LightShadows.Hard, GameObject.FindGameObjectWithTag("dl").GetComponent<Light>().shadows);
 	}
 }

@@ -11,10 +11,11 @@ sealed class Session : IDisposable
 	public readonly string PrefsFile = Path.GetTempFileName();
 	public GameHost Host;
 
-	/// <summary>Saved settings to start from, as "key=int" pairs.</summary>
+	/// <summary>Saved settings to start from, as "key=value" pairs; a whole number is saved as an int.</summary>
 	public Session Saved(params string[] pairs)
 	{
-		File.WriteAllLines(PrefsFile, pairs.Select(p => "i\t" + p.Replace("=", "\t")));
+		int n;
+		File.WriteAllLines(PrefsFile, pairs.Select(p => (int.TryParse(p.Split('=')[1], out n) ? "i\t" : "s\t") + p.Replace("=", "\t")));
 		return this;
 	}
 
