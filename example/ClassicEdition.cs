@@ -114,10 +114,7 @@ namespace Example
 			walker.CamAuto = cam; walker.CameraBig = cam; walker.FPC = fpc; walker.ter = terrain; walker.Rain = rain.transform;
 
 			GUITexture gas = Pad("Gas"), brake = Pad("Tormoz"), left = Pad("Left"), right = Pad("Right"), turn = Pad("TouchRotation");
-			GameObject inside = Inactive(Obj("vid_iznutri"));
 
-			GameObject water = Obj("Water plane", -40, 0, 60);
-			water.AddComponent<Renderer>();
 			Zone("Dirt", -40, 0, 10);
 			Zone("Water", -40, 20, 10);
 			Zone("WopWpo", -40, 40, 10);
@@ -183,9 +180,9 @@ namespace Example
 			}
 			else
 			{
-				gui.vid_iznutri = inside;
+				gui.vid_iznutri = Inactive(Obj("vid_iznutri"));
 				gui.ar_kur = Tex("ar_kur"); gui.ar_car = Tex("ar_car");
-				water.AddComponent<MoveWater>();
+				Obj("Water plane", -40, 0, 60).AddComponent<Renderer>().gameObject.AddComponent<MoveWater>();
 				// After GUI_Level, which sets the follow distance each frame, so the pull-in shows.
 				cam.AddComponent<CollisionCamera>();
 				Rain weatherPreset = rain.AddComponent<Rain>();
