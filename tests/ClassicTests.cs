@@ -318,6 +318,12 @@ public class ClassicTests
 			}
 			Assert.Null(GameObject.Find("Point(Clone)"));
 			Assert.Equal(0, Time.timeScale);
+			Assert.Contains("For this race, you earn 8000", s.Gui);
+			Assert.Equal(48000, PlayerPrefs.GetInt("Many"));
+			s.Do("wait 201");
+			Assert.Equal(48000, PlayerPrefs.GetInt("Many"));
+			s.Do("click Restart", "frames 1");
+			Assert.Equal("race1", Application.loadedLevelName);
 			s.NoExceptions();
 		}
 	}

@@ -101,7 +101,7 @@ public class V2Tests
 	}
 
 	[Fact]
-	public void Level_v2_pays_for_coins_gifts_and_deliveries_and_ends_on_drowning_and_race_time()
+	public void Level_v2_pays_for_coins_gifts_and_deliveries_and_ends_on_drowning_the_last_point_and_race_time()
 	{
 		using (Session s = new Session().Level("v2", "Free Race", "Map 1"))
 		{
@@ -124,8 +124,16 @@ public class V2Tests
 		}
 		using (Session s = new Session().Level("v2", "Race", "Race 3"))
 		{
-			s.Do("click OK", "wait 201");
+			s.Do("click OK");
+			for (int i = 1; i <= 14; i++)
+			{
+				Transform point = GameObject.Find("Point(Clone)").transform;
+				s.Do(string.Format("place Car1(Clone) {0} 0 {1}", point.position.x, point.position.z - 2), "frames 2");
+			}
 			Assert.Equal(48000, PlayerPrefs.GetInt("Many"));
+			Assert.Contains("For this race, you earn 8000", s.Gui);
+			s.Do("click Restart", "frames 1", "click OK", "wait 201");
+			Assert.Equal(56000, PlayerPrefs.GetInt("Many"));
 			s.NoExceptions();
 		}
 	}

@@ -126,6 +126,7 @@ public class Race : MonoBehaviour {
 			// A timeScale of 0 stops scaled time and physics until something sets it back.
 			Time.timeScale=0;
 			gameover=true;
+			Camera.main.gameObject.SendMessage("Situation", "end_race");
 		}
 		
 	

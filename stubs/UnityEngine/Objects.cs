@@ -110,6 +110,7 @@ namespace UnityEngine
 
 		/// <summary>Calls the method of that name on every running script of this object.</summary>
 		public void SendMessage(string methodName) { Engine.SendToObject(this, methodName); }
+		public void SendMessage(string methodName, object value) { Engine.SendToObject(this, methodName, value); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
