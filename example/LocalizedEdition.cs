@@ -95,7 +95,7 @@ namespace Example
 
 			if (vsPlayer)
 			{
-				GameObject finish = Prefab("finish");
+				GameObject finish = Prefab("endRace");
 				Box(finish, 10, 10, 10, true);
 				Obj("Rival race").AddComponent<RaceVsPlayer>().end = finish;
 				for (int i = 1; i <= 3; i++) Marker("rival point " + i, "raceVsPlayer_point", 0, 20 * i, 8);

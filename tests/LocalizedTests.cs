@@ -196,7 +196,7 @@ public class LocalizedTests : System.IDisposable
 	}
 
 	[Fact]
-	public void RaceVsPlayer_IntroFreezesTimeAndPassingAllPointsLaysTheFinish()
+	public void RaceVsPlayer_IntroFreezesTimePassingAllPointsLaysTheFinishAndItEndsTheRace()
 	{
 		GameHost host = Play("localized race2", Prefs(), "key W", "wait 1");
 		Assert.Equal(0, Time.timeScale);
@@ -204,10 +204,22 @@ public class LocalizedTests : System.IDisposable
 		host.Execute("click OK");
 		host.Execute("wait 4");
 		Assert.Single(host.Execute("objects raceVsPlayer_point"));
-		Assert.Null(GameObject.Find("finish(Clone)"));
-		host.Execute("wait 2");
-		Assert.Equal(new Vector3(0, 0, 80), GameObject.Find("finish(Clone)").transform.position);
+		Assert.Null(GameObject.Find("endRace(Clone)"));
+		host.Execute("wait 1");
+		Assert.Equal(new Vector3(0, 0, 80), GameObject.Find("endRace(Clone)").transform.position);
+		host.Execute("wait 1");
+		Assert.Contains(host.Execute("gui"), l => l.Contains("\"Finish! Well driven.\""));
+		Assert.Equal(0, Time.timeScale);
+		host.Execute("click OK");
+		host.Execute("wait 1");
+		Assert.True(GameObject.Find("Car").transform.position.z > 80);
 		session.NoExceptions();
+
+		// One point skipped: no finish is laid.
+		host = Play("localized race3", Prefs(), "frames 1", "click OK", "place Car 0 0 30", "key W", "wait 6");
+		Assert.True(GameObject.Find("Car").transform.position.z > 90);
+		Assert.Null(GameObject.Find("endRace(Clone)"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

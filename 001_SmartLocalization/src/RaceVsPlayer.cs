@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// On the first frame it freezes time and shows the intro message. When the "rvsp" count reaches
-/// the number of tagged points, it spawns the finish once.
+/// the number of tagged points, it spawns the finish once. The car's "endRace" report at that finish
+/// freezes time and shows the end message.
 /// </summary>
 public class RaceVsPlayer : MonoBehaviour 
 {
@@ -17,16 +18,25 @@ public class RaceVsPlayer : MonoBehaviour
 	void OnEnable()
 	{
 		Messenger.AddListener("rvsp", DelPoint);
+		Messenger.AddListener("endRace", EndRace);
 	}
 	
 	void OnDisable()
 	{
 		Messenger.RemoveListener("rvsp", DelPoint);
+		Messenger.RemoveListener("endRace", EndRace);
 	}
 	
 	private void DelPoint()
 	{
 		countDel++;
+	}
+	
+	private void EndRace()
+	{
+		Messenger<string , int>.Broadcast("mes", "endRaceMes", 0);
+		Messenger<bool>.Broadcast("CarGUI", false);
+		Time.timeScale = 0;
 	}
 		
 	void Start () 
