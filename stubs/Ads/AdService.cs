@@ -1,6 +1,7 @@
 // Stand-in for the ad services behind the localized scripts' ad messages (Chartboost and Unity
 // Ads). An ad service is not rebuilt: this component answers the messages the way the services'
-// callbacks would, and logs what would have been shown.
+// callbacks would, a frame later as a shown ad reports back, and logs what would have been shown.
+using System.Collections;
 using UnityEngine;
 using UnityEngine.Hosting;
 
@@ -25,13 +26,13 @@ public class AdService : MonoBehaviour
 	void Cache(string location)
 	{
 		Engine.Log("chartboost: cached " + location);
-		Messenger.Broadcast("loadedVideo");
+		StartCoroutine(Later("loadedVideo"));
 	}
 
 	void ShowChartboost(string location)
 	{
 		Engine.Log("chartboost: show " + location);
-		if (location == "reward video") Messenger.Broadcast("showVideo");
+		if (location == "reward video") StartCoroutine(Later("showVideo"));
 	}
 
 	void ShowUnityAds(bool reward) { Show("unity ads", reward); }
@@ -41,6 +42,13 @@ public class AdService : MonoBehaviour
 	void Show(string kind, bool reward)
 	{
 		Engine.Log("unityads: show " + kind + (reward ? " (reward)" : string.Empty));
-		Messenger.Broadcast("finishedAds");
+		StartCoroutine(Later("finishedAds"));
+	}
+
+	/// <summary>Answers on the next frame, to whoever still listens then.</summary>
+	IEnumerator Later(string message)
+	{
+		yield return null;
+		Messenger.Broadcast(message);
 	}
 }
