@@ -87,7 +87,7 @@ public class LocalizedTests : System.IDisposable
 			host.Execute("click Free coins");
 			host.Execute("click Get 2000");
 			Advertisement.ready = false;
-			for (int i = 0; i < 7; i++) { host.Execute("click Free coins"); host.Execute("click Get 2000"); }
+			for (int i = 0; i < 7; i++) { host.Execute("click Free coins"); host.Execute("click Get 2000"); host.Execute("frames 1"); }
 		}
 		finally { Advertisement.ready = true; }
 		Assert.Equal(6, host.Lines.Count(l => l == "chartboost: show reward video"));
@@ -97,8 +97,10 @@ public class LocalizedTests : System.IDisposable
 		Assert.Contains("gui: Box \"26\" style=st_charCar rect=(288, 306, 108, 108)", host.Execute("gui"));
 		Assert.Equal(new[] { "obscured: 2engine = 1", "obscured: 2open = 1", "obscured: Many = 0", "obscured: car = 2" },
 			host.Execute("prefs").Where(l => l.StartsWith("obscured: 2") || l.StartsWith("obscured: Many") || l.StartsWith("obscured: car")));
-		host.Execute("click Menu");
-		host.Execute("frames 2");
+		// The ad's answer comes a frame later: one level for the watched ad, none for the menu's ad.
+		foreach (string c in new[] { "click Upgrade", "click st_brake", "click Watch an ad for it", "frames 1", "click st_close", "click Menu", "frames 2" }) host.Execute(c);
+		Assert.Equal(new[] { "obscured: 2brakeSystem = 1", "obscured: 2engine = 1" },
+			host.Execute("prefs").Where(l => l.StartsWith("obscured: 2brake") || l.StartsWith("obscured: 2engine")));
 		Assert.Equal(new[] { "scene: garage", "scene: loadLevel", "scene: menu" }, Scenes(host));
 		session.NoExceptions();
 	}
@@ -166,6 +168,10 @@ public class LocalizedTests : System.IDisposable
 		Assert.Empty(host.Execute("objects race"));
 		Assert.Equal(3, GameObject.Find("Car").transform.position.y, 3);
 		Assert.Contains(host.Execute("gui"), l => l.StartsWith("gui: Texture \"arrow\""));
+		// The first marker behind the car, below the camera, reads 180 on the ground.
+		foreach (string c in new[] { "place Car 0 0 52 0", "frames 2" }) host.Execute(c);
+		Assert.Contains(host.Execute("gui"), l => l.StartsWith("gui: Texture \"arrow\"") && l.EndsWith("angle=180"));
+		host.Execute("place Car 0 3 10 0");
 
 		host.Execute("key W");
 		host.Execute("wait 8");

@@ -44,10 +44,10 @@ public class RadarArrows : MonoBehaviour
 		if(target == null)
 			return;
 		
-		// The angle is measured in the camera's own frame, so 0 is straight ahead and 90 is to the
-		// right.
-		Vector3 dir = transform.InverseTransformDirection(target.transform.position - transform.position);
-		float angle = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
+		// The heading on the ground against the camera's yaw, so 0 is straight ahead and 90 is to
+		// the right, whatever the camera's pitch.
+		Vector3 dir = target.transform.position - transform.position;
+		float angle = Mathf.DeltaAngle(transform.eulerAngles.y, Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg);
 		
 		Rect rect = new Rect(Screen.width*0.5f - Screen.height*0.075f, Screen.height*0.12f, Screen.height*0.15f, Screen.height*0.15f);
 		Matrix4x4 m = GUI.matrix;
