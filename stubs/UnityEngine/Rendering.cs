@@ -19,7 +19,7 @@ namespace UnityEngine
 			mainTextureScale = source.mainTextureScale;
 		}
 
-		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
 	}
 
 	public class Renderer : Component
