@@ -175,7 +175,7 @@ namespace Example
 			{
 				cam.AddComponent<CollisionCamera>();
 				cam.GetComponent<RadarArrows>().arrow = Tex("ar_kur");
-				Weather(dl);
+				Weather(dl, rain);
 				Obj("Water surface", -40, 0, 80).AddComponent<Renderer>().gameObject.AddComponent<WaterMove>();
 			}
 			else
@@ -183,8 +183,6 @@ namespace Example
 				gui.vid_iznutri = Inactive(Obj("vid_iznutri"));
 				gui.ar_kur = Tex("ar_kur"); gui.ar_car = Tex("ar_car");
 				Obj("Water plane", -40, 0, 60).AddComponent<Renderer>().gameObject.AddComponent<MoveWater>();
-				// After GUI_Level, which sets the follow distance each frame, so the pull-in shows.
-				cam.AddComponent<CollisionCamera>();
 				Rain weatherPreset = rain.AddComponent<Rain>();
 				weatherPreset.rain1 = Obj("rain1", 0, 0, 0, null, rain);
 				weatherPreset.rain2 = Obj("rain2", 0, 0, 0, null, rain);
@@ -197,12 +195,12 @@ namespace Example
 			}
 		}
 
-		void Weather(Light dl)
+		void Weather(Light dl, GameObject rain)
 		{
 			weather w = Obj("Weather").AddComponent<weather>();
-			w.rain1 = Obj("rain1", 0, 30, 0);
-			w.rain2 = Obj("rain2", 0, 30, 0);
-			w.rain3 = Obj("rain3", 0, 30, 0);
+			w.rain1 = Obj("rain1", 0, 0, 0, null, rain);
+			w.rain2 = Obj("rain2", 0, 0, 0, null, rain);
+			w.rain3 = Obj("rain3", 0, 0, 0, null, rain);
 			w.DL = dl;
 		}
 

@@ -354,7 +354,7 @@ public class ClassicTests
 	}
 
 	[Fact]
-	public void Scene_helpers_cull_follow_turn_and_pull_the_camera_in()
+	public void Scene_helpers_cull_follow_turn_and_move_the_water()
 	{
 		using (Session s = new Session().Saved("Grass=0", "Distance=1", "Bloom=0", "Shadow=0"))
 		{
@@ -368,17 +368,14 @@ public class ClassicTests
 
 			float coin = GameObject.FindGameObjectWithTag("Count").transform.eulerAngles.y;
 			float sky = GameObject.Find("Sky").transform.eulerAngles.y;
+			float wave = GameObject.Find("Water plane").renderer.material.mainTextureOffset.x;
 			s.Do("wait 2");
 			Assert.Equal(coin + 30, GameObject.FindGameObjectWithTag("Count").transform.eulerAngles.y, 0);
 			Assert.Equal(sky + 2, GameObject.Find("Sky").transform.eulerAngles.y, 0);
 			Assert.True(Vector3.Distance(cam.transform.position, GameObject.Find("Rain").transform.position) < 0.5f);
 			Material water = GameObject.Find("Water plane").renderer.material;
-			Assert.True(water.mainTextureOffset.x > 0);
+			Assert.True(water.mainTextureOffset.x > wave + 0.2f);
 			Assert.Equal(1, water.mainTextureScale.x);
-
-			Vector3 car = Session.Car.transform.position;
-			s.Do(string.Format("place Tractor(Clone) {0} 2.5 {1}", car.x, car.z - 3.5f), "wait 1");
-			Assert.True(cam.GetComponent<SmoothFollow>().distance < 4.28f - 0.05f);
 			s.NoExceptions();
 		}
 	}

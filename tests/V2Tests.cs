@@ -156,7 +156,7 @@ public class V2Tests
 
 		using (Session s = new Session())
 		{
-			s.Start("v2").Do("frames 3");
+			s.Start("v2", "--seed", "2").Do("frames 3");
 			Assert.True(s.Printed("presage: interstitial requested"));
 			s.Do("click OK", "click Start Game", "click Free Race", "click Map 1", "frames 2");
 			Transform car = Session.Car.transform;
@@ -168,6 +168,15 @@ public class V2Tests
 			Assert.Equal(car.Find("COM").position.z, point.position.z, 3);
 			Assert.Equal(new Vector2(3, 3), GameObject.Find("Water surface").renderer.material.mainTextureScale);
 			Assert.True(GameObject.Find("Water surface").renderer.material.mainTextureOffset.x > 0);
+			// This seed keeps rain1, which travels with the camera.
+			Assert.True(Vector3.Distance(Camera.main.transform.position, GameObject.Find("rain1").transform.position) < 0.5f);
+
+			// A coin between the car and the camera pulls the camera in, at 3 a second.
+			SmoothFollow follow = Camera.main.GetComponent<SmoothFollow>();
+			s.Do("release W", "wait 2");
+			float distance = follow.distance;
+			s.Do(string.Format("place Count(Clone) {0} 4.5 {1}", car.position.x, car.position.z - 3), "wait 1");
+			Assert.True(follow.distance < distance - 2.5f);
 			s.NoExceptions();
 		}
 	}
