@@ -97,8 +97,8 @@ public class LocalizedTests : System.IDisposable
 		Assert.Contains("gui: Box \"26\" style=st_charCar rect=(288, 306, 108, 108)", host.Execute("gui"));
 		Assert.Equal(new[] { "obscured: 2engine = 1", "obscured: 2open = 1", "obscured: Many = 0", "obscured: car = 2" },
 			host.Execute("prefs").Where(l => l.StartsWith("obscured: 2") || l.StartsWith("obscured: Many") || l.StartsWith("obscured: car")));
-		// The ad's answer comes a frame later: one level for the watched ad, none for the menu's ad.
-		foreach (string c in new[] { "click Upgrade", "click st_brake", "click Watch an ad for it", "frames 1", "click st_close", "click Menu", "frames 2" }) host.Execute(c);
+		// The ad's answer comes a frame later: one level for the watched ad, none for the gift's or the menu's ad.
+		foreach (string c in new[] { "click Free coins", "click Get 2000", "frames 1", "click Upgrade", "click st_brake", "click Watch an ad for it", "frames 1", "click st_close", "click Menu", "frames 2" }) host.Execute(c);
 		Assert.Equal(new[] { "obscured: 2brakeSystem = 1", "obscured: 2engine = 1" },
 			host.Execute("prefs").Where(l => l.StartsWith("obscured: 2brake") || l.StartsWith("obscured: 2engine")));
 		Assert.Equal(new[] { "scene: garage", "scene: loadLevel", "scene: menu" }, Scenes(host));
@@ -128,6 +128,9 @@ public class LocalizedTests : System.IDisposable
 		foreach (string c in new[] { "click st_set", "click st_aksOff", "tilt 0.5", "wait 0.5", "tilt 0" }) host.Execute(c);
 		Assert.Empty(host.Execute("objects LeftSteer"));
 		Assert.InRange(car.eulerAngles.y, 5f, 180f);
+		// A finger that slides off the gas and lifts elsewhere lets the throttle go.
+		foreach (string c in new[] { "tilt 0.1", "touch 1152 72", "wait 0.5", "touch 640 300 Moved", "frames 1", "touch 640 300 Ended", "frames 1", "touch off", "frames 1", "tilt 0" }) host.Execute(c);
+		Assert.Equal(0, controller.rearWheels[0].motorTorque);
 
 		foreach (string c in new[] { "click st_cam", "click st_lightOff", "click st_x2", "key W" }) host.Execute(c);
 		driven = false;
@@ -235,6 +238,10 @@ public class LocalizedTests : System.IDisposable
 		Transform rain = GameObject.Find("Rain").transform;
 		Assert.Equal(new[] { "object: Walker tag=Untagged at (-1.8, 0.0, 0.0)" }, host.Execute("objects").Where(l => l.Contains("Walker")));
 		Assert.Contains(host.Execute("gui"), l => l.Contains("\"Get in\""));
+		// Turned to the lesson marker, the walker sees no car.
+		host.Execute("place Walker -25.5 0 0 270");
+		host.Execute("frames 1");
+		Assert.DoesNotContain(host.Execute("gui"), l => l.Contains("\"Get in\""));
 		host.Execute("place Walker -20 0 5");
 		host.Execute("frames 1");
 		Assert.Equal(new Vector3(-20, 130, 5), rain.position);

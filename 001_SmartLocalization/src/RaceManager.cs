@@ -81,12 +81,14 @@ public class RaceManager : MonoBehaviour
 		if(countDestroyPoint == countWayPoints)
 		{		
 			GameObject EndRace1 = Instantiate(endRace, endRacePoint.transform.position, endRacePoint.transform.rotation) as GameObject;
-			EndRace1.transform.eulerAngles = new Vector3(-90,EndRace1.transform.rotation.y,EndRace1.transform.rotation.z);
+			EndRace1.transform.eulerAngles = new Vector3(-90,EndRace1.transform.eulerAngles.y,EndRace1.transform.eulerAngles.z);
 			target = EndRace1;
 		}
 		else if(countDestroyPoint != countWayPoints)
 		{
 			GameObject[] obj = GameObject.FindGameObjectsWithTag("pointRace");
+			// The tag search keeps no order: the lowest marker number left is the next one.
+			System.Array.Sort(obj, (a, b) => int.Parse(a.name) - int.Parse(b.name));
 			target = obj[0];
 		}
 		Messenger<GameObject , bool>.Broadcast("arrow", target, true);
@@ -144,6 +146,7 @@ public class RaceManager : MonoBehaviour
 		}
 		
 		GameObject[] arr = GameObject.FindGameObjectsWithTag("pointRace");
+		System.Array.Sort(arr, (a, b) => int.Parse(a.name) - int.Parse(b.name));
 		arrWP = arr;
 		// arr[0] needs at least one object tagged "pointRace". An empty result throws here.
 		Messenger<GameObject , bool>.Broadcast("arrow", arr[0], true);

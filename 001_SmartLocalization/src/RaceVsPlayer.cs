@@ -66,7 +66,7 @@ public class RaceVsPlayer : MonoBehaviour
 			
 				GameObject rvsp = GameObject.FindGameObjectWithTag("raceVsPlayer_end");
 				GameObject EndRace = Instantiate(end, rvsp.transform.position, end.transform.rotation) as GameObject;
-				EndRace.transform.eulerAngles = new Vector3(-90, rvsp.transform.rotation.y ,rvsp.transform.rotation.z);
+				EndRace.transform.eulerAngles = new Vector3(-90, rvsp.transform.eulerAngles.y ,rvsp.transform.eulerAngles.z);
 			
 			}
 	}

@@ -360,11 +360,15 @@ public class CarInput : MonoBehaviour {
 		}
 		// key true switches to keyboard, and tilt is not read then.
 		if(key==false){
+		// Set while a finger holds the gas or brake pedal: a finger that slid off and lifted
+		// elsewhere no longer holds the motor input.
+		bool pedalHeld = false;
 		for(int i = 0; i < Input.touchCount; i++){
 			// Each touch is checked against every pedal, so a later touch can overwrite the colour
 			// set by an earlier one.
 			if(Input.GetTouch(i).phase != TouchPhase.Ended){
 				if(gasPedalGUI.HitTest(Input.GetTouch(i).position)){
+					pedalHeld = true;
 					if(!changingGear){
 						// Eases toward full throttle, closing deltaTime×10 of the gap. At 60 fps
 						// that is 0 → 0.17 → 0.31.
@@ -387,6 +391,7 @@ public class CarInput : MonoBehaviour {
 			}
 			if(Input.GetTouch(i).phase != TouchPhase.Ended){
 				if(brakePedalGUI.HitTest(Input.GetTouch(i).position)){
+					pedalHeld = true;
 					motorInput = Mathf.Lerp(motorInput, -1f, Time.deltaTime*10.0f);
 					brakePedalGUI.color = new Color(0.5f,0.5f,0.5f,1);
 				}
@@ -449,6 +454,9 @@ public class CarInput : MonoBehaviour {
 			}
 
 		}
+			if(!pedalHeld){
+				motorInput = 0;
+			}
 
 			// Tilt runs after the touches and replaces any steer value they set.
 			if(aks == 1){

@@ -96,6 +96,8 @@ public class EnterExitCamera : MonoBehaviour {
 					Messenger<GameObject>.Broadcast ("rainTarget", car); 
 					Messenger<GameObject, bool>.Broadcast ("carOutIn",car, true);
 				}
+			} else {
+				showGui = false;
 			}
 		} else {
 			showGui = false;

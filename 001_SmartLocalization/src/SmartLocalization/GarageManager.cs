@@ -593,6 +593,9 @@ namespace SmartLocalization
 						guiCar = false;
 						guiShop = false;
 						guiUpgrade = true;
+						
+						// The part is paid for, so a later finished ad grants no upgrade.
+						upg = false;
 					}
 					
 					ObscuredPrefs.Save();
