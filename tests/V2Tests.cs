@@ -65,6 +65,8 @@ public class V2Tests
 			s.Do("wait 2", "click R", "click 2x", "click style_Light");
 			Assert.Equal(-1, control.koof_peredachi);
 			Assert.Equal(1, control.polny_privod);
+			// Off the throttle the brakes hold the wheels with no drive torque left against them.
+			Assert.Equal(0, control.WColBack[0].motorTorque);
 			Assert.True(car.Find("fary").gameObject.activeSelf);
 			Vector3 stopped = car.position;
 			s.Do("touch 1190 100 Began", "frames 1", "touch 1190 100 Stationary", "wait 1", "touch off");
@@ -91,6 +93,9 @@ public class V2Tests
 			Assert.Contains("Walk to one of the tractors", s.Gui);
 			s.Do("click OK", "click style_BackToCar");
 			Assert.True(cam.activeSelf);
+			s.Do("click style_Button_Pause", "click style_Run");
+			Assert.Equal(Session.Car, GameObject.Find("FPC").GetComponent<GUI_FPC>().Car);
+			s.Do("click OK", "click style_BackToCar");
 			Assert.Equal(0, GameObject.Find("Rain").GetComponent<PontRainMove>().i);
 			s.Do("click style_Button_Pause", "click style_pause", "click Restart", "frames 1");
 			Assert.Equal(2, s.Host.Lines.Count(l => l == "scene: level"));

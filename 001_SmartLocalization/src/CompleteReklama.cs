@@ -32,7 +32,7 @@ public class CompleteReklama : MonoBehaviour {
 			count_begin = count_begin + Time.deltaTime;
 		}
 		// After a show request in the first 5 seconds, loaded is forced true 6 seconds later, even
-		// without a load callback.
+		// without a load callback, until an ad is shown.
 		if(count_begin>6){
 			loaded = true;
 		}
@@ -60,6 +60,10 @@ public class CompleteReklama : MonoBehaviour {
 		if(loaded == true){
 			l_interAd = AdmobManager.Get<InterstitialAd>(name);
 			l_interAd.Show ();
+			// The shown ad is used up: the next one counts as loaded only once it reports so.
+			loaded = false;
+			count_begin_bool = false;
+			count_begin = 0;
 			CreateReklama();
 		}else if(countToStart<5){
 			count_begin_bool = true;

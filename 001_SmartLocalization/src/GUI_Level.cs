@@ -595,6 +595,7 @@ public class GUI_Level: MonoBehaviour
 			if (!PlayerPrefs.HasKey("CarChose")) { PlayerPrefs.SetInt ("CarChose", 1) ; PlayerPrefs.Save (); }
 			CarChose = PlayerPrefs.GetInt ("CarChose") ;
 			Controller = CarInst.GetComponent<CarControl>();
+			Car = CarInst.gameObject;
 			
 			// A CarChose outside 1 to 5 keeps the field initial values 13, 120 and 140.
 			if (CarChose==1) 
@@ -816,9 +817,8 @@ public class GUI_Level: MonoBehaviour
 				
 				
 				// Any touch that is not on the gas or either steering pad clears the throttle for
-				// this frame, so the throttle stays on only while every finger is on one of those
-				// three.
-				if ((!Gas.HitTest(touch.position))&(!Left.HitTest(touch.position))&(!Right.HitTest(touch.position))) 
+				// this frame, unless another finger holds the gas.
+				if ((!System.Array.Exists(Input.touches, t => Gas.HitTest(t.position)))&(!Left.HitTest(touch.position))&(!Right.HitTest(touch.position))) 
 				{
 								 
 								 accel = 0;  Gas.texture = GazOff;
@@ -846,9 +846,8 @@ public class GUI_Level: MonoBehaviour
 					}
 				}
 				
-				// Any touch off the brake releases it, so the brake holds only while every finger
-				// is on the brake.
-				if (!Tormoz.HitTest(touch.position))
+				// The brake is released once no finger is on it.
+				if (!System.Array.Exists(Input.touches, t => Tormoz.HitTest(t.position)))
 				{
 					brake_move = 0;
 					 	Controller.Tormoz_off();	

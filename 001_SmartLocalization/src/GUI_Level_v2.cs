@@ -551,6 +551,7 @@ public class GUI_Level_v2 : MonoBehaviour
 		CarChose = PlayerPrefs.GetInt("CarChose");
 		
 		Controller = CarInst.GetComponent<CarControl_v2>();
+		Car = CarInst;
 		
 		
 		// A CarChose outside 1 to 5 matches no branch here, so the three limits keep their
@@ -805,9 +806,9 @@ public class GUI_Level_v2 : MonoBehaviour
 			
 				
 			
-			// A touch that lands outside gas and both steering buttons releases the gas, whatever
-			// other touches set earlier in this loop.
-			if(!Gas.HitTest(touch.position) && !Left.HitTest(touch.position) && !Right.HitTest(touch.position))
+			// A touch that lands outside gas and both steering buttons releases the gas, unless
+			// another finger holds the gas.
+			if(!System.Array.Exists(Input.touches, t => Gas.HitTest(t.position)) && !Left.HitTest(touch.position) && !Right.HitTest(touch.position))
 			{
 			   	accel = 0;
 
@@ -833,8 +834,8 @@ public class GUI_Level_v2 : MonoBehaviour
 				Tormoz.texture = TormozOff;
 			}
 			
-			// Likewise, any touch outside the brake button releases the brake.
-			if(!Tormoz.HitTest(touch.position))
+			// Likewise, the brake is released once no finger is on the brake button.
+			if(!System.Array.Exists(Input.touches, t => Tormoz.HitTest(t.position)))
 			{
 				brake_move = 0;
 				Controller.Tormoz_off();

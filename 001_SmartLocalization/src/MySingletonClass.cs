@@ -33,13 +33,19 @@ public class MySingletonClass : MonoBehaviour
 		}        
 	}       
 	/// <summary>
-	/// Keeps the first object alive across scene loads so count carries over between levels.
+	/// Keeps the first object alive across scene loads so count carries over between levels; a
+	/// copy that a scene brings again is destroyed.
 	/// </summary>
 	void Awake()     
 	{           
 		if (instance == null)         
 		{               
+			instance = this;
 			DontDestroyOnLoad( this );           
 		}        
+		else if (instance != this)
+		{
+			Destroy(gameObject);
+		}
 	}
 }
