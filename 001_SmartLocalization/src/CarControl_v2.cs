@@ -187,15 +187,15 @@ public class CarControl_v2 : MonoBehaviour {
 			// Reverse turns the spray 180° and forward returns it to 0. Any other gear value
 			// leaves it as it is.
 			if(koof_peredachi==-1){
-				dirt_br.transform.localEulerAngles=new Vector3( dirt_br.transform.rotation.x ,180f,dirt_bl.transform.rotation.z);
-				dirt_bl.transform.localEulerAngles=new Vector3( dirt_bl.transform.rotation.x ,180f,dirt_bl.transform.rotation.z);
-				dirt_fr.transform.localEulerAngles=new Vector3( dirt_fr.transform.rotation.x ,180f,dirt_fr.transform.rotation.z);
-				dirt_fl.transform.localEulerAngles=new Vector3( dirt_fl.transform.rotation.x ,180f,dirt_fl.transform.rotation.z);
+				dirt_br.transform.localEulerAngles=new Vector3( dirt_br.transform.localEulerAngles.x ,180f,dirt_br.transform.localEulerAngles.z);
+				dirt_bl.transform.localEulerAngles=new Vector3( dirt_bl.transform.localEulerAngles.x ,180f,dirt_bl.transform.localEulerAngles.z);
+				dirt_fr.transform.localEulerAngles=new Vector3( dirt_fr.transform.localEulerAngles.x ,180f,dirt_fr.transform.localEulerAngles.z);
+				dirt_fl.transform.localEulerAngles=new Vector3( dirt_fl.transform.localEulerAngles.x ,180f,dirt_fl.transform.localEulerAngles.z);
 			}else if (koof_peredachi==1){
-				dirt_br.transform.localEulerAngles=new Vector3( dirt_br.transform.rotation.x , 0 ,dirt_bl.transform.rotation.z);
-				dirt_bl.transform.localEulerAngles=new Vector3( dirt_bl.transform.rotation.x , 0 ,dirt_bl.transform.rotation.z);
-				dirt_fr.transform.localEulerAngles=new Vector3( dirt_fr.transform.rotation.x , 0 ,dirt_fr.transform.rotation.z);
-				dirt_fl.transform.localEulerAngles=new Vector3( dirt_fl.transform.rotation.x , 0 ,dirt_fl.transform.rotation.z);
+				dirt_br.transform.localEulerAngles=new Vector3( dirt_br.transform.localEulerAngles.x , 0 ,dirt_br.transform.localEulerAngles.z);
+				dirt_bl.transform.localEulerAngles=new Vector3( dirt_bl.transform.localEulerAngles.x , 0 ,dirt_bl.transform.localEulerAngles.z);
+				dirt_fr.transform.localEulerAngles=new Vector3( dirt_fr.transform.localEulerAngles.x , 0 ,dirt_fr.transform.localEulerAngles.z);
+				dirt_fl.transform.localEulerAngles=new Vector3( dirt_fl.transform.localEulerAngles.x , 0 ,dirt_fl.transform.localEulerAngles.z);
 			}
 
 			WheelHit wheelHit;
@@ -286,9 +286,11 @@ public class CarControl_v2 : MonoBehaviour {
 			foreach(WheelCollider wheel in WColBack){
 				
 				wheel.brakeTorque=maxBrake+brakeee;
+				wheel.motorTorque=0f;
 			}
 			foreach(WheelCollider wheel in WColForward){
 				wheel.brakeTorque=maxBrake+brakeee;
+				wheel.motorTorque=0f;
 			}
 			
 		}else{
