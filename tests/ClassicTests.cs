@@ -103,7 +103,7 @@ public class ClassicTests
 		{
 			s.Start("classic").Do("frames 1");
 			Assert.Equal(4, QualitySettings.GetQualityLevel());
-			Assert.Equal(3, PlayerPrefs.GetInt("Distance"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Distance"));
 			Assert.Equal(1, PlayerPrefs.GetInt("Volume"));
 		}
 	}
@@ -293,7 +293,9 @@ public class ClassicTests
 			s.Do("click OK", "click style_BackToCar");
 			Assert.Equal("Main Camera", Camera.main.name);
 
-			s.Do("click style_Button_Pause", "click style_Run", "click OK", "place FPC 15 0 -40", "frames 2");
+			s.Do("click style_Button_Pause", "click style_Run", "click OK");
+			Assert.Equal(Session.Car, GameObject.Find("FPC").GetComponent<GUI_FPC>().Car);
+			s.Do("place FPC 15 0 -40", "frames 2");
 			Assert.False(GameObject.Find("FPC"));
 			Assert.Equal("ar_car", s.Host.Execute("gui").First(l => l.Contains("Texture")).Split('"')[1]);
 			s.Do("key W", "wait 3", "release W");
@@ -393,6 +395,11 @@ public class ClassicTests
 			Assert.Equal(6, MySingletonClass.Instance.count);
 			s.Do("place Car1(Clone) -40 0 38", "frames 2", "click Menu", "frames 2");
 			Assert.True(s.Printed("admob: show interstitial Rekl6"));
+			// A second request finds the fresh ad not loaded yet.
+			int shown = s.Host.Lines.Count(l => l.StartsWith("admob: show"));
+			Messenger.Broadcast("show ads");
+			Messenger.Broadcast("show ads");
+			Assert.Equal(shown + 1, s.Host.Lines.Count(l => l.StartsWith("admob: show")));
 			s.NoExceptions();
 		}
 	}

@@ -63,7 +63,7 @@ public class CamDist : MonoBehaviour {
 			}
 		}else
 		{
-			PlayerPrefs.SetInt ("Distance",2);
+			PlayerPrefs.SetInt ("Distance",3);
 			DistTree = 40;
 			DistZdania = 40;
 			DistZabor = 30;

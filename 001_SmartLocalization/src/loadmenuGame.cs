@@ -59,8 +59,10 @@ public class loadmenuGame:MonoBehaviour {
             QualitySettings.SetQualityLevel(Quality-1);
             PlayerPrefs.Save();
         }
-        // Overwrites Distance with 3 on every run, not just the first.
-        PlayerPrefs.SetInt("Distance", 3);
+        // Sets the default distance only on first run; a saved value is kept.
+        if (!PlayerPrefs.HasKey("Distance")) {
+            PlayerPrefs.SetInt("Distance", 3);
+        }
         PlayerPrefs.Save();
         // Settings are saved before the menu load begins.
         StartCoroutine("launchLevel");
