@@ -198,17 +198,17 @@ public class CarControl : MonoBehaviour
 		{
 
 			if(koof_peredachi==-1){
-				dirt_br.transform.localEulerAngles = new Vector3(dirt_br.transform.rotation.x, 180, dirt_bl.transform.rotation.z);
-				dirt_bl.transform.localEulerAngles = new Vector3(dirt_bl.transform.rotation.x, 180, dirt_bl.transform.rotation.z);
-				dirt_fr.transform.localEulerAngles = new Vector3(dirt_fr.transform.rotation.x, 180, dirt_fr.transform.rotation.z);
-				dirt_fl.transform.localEulerAngles = new Vector3(dirt_fl.transform.rotation.x, 180, dirt_fl.transform.rotation.z);
+				dirt_br.transform.localEulerAngles = new Vector3(dirt_br.transform.localEulerAngles.x, 180, dirt_br.transform.localEulerAngles.z);
+				dirt_bl.transform.localEulerAngles = new Vector3(dirt_bl.transform.localEulerAngles.x, 180, dirt_bl.transform.localEulerAngles.z);
+				dirt_fr.transform.localEulerAngles = new Vector3(dirt_fr.transform.localEulerAngles.x, 180, dirt_fr.transform.localEulerAngles.z);
+				dirt_fl.transform.localEulerAngles = new Vector3(dirt_fl.transform.localEulerAngles.x, 180, dirt_fl.transform.localEulerAngles.z);
 				
 			}
 			if(koof_peredachi==1){
-				dirt_br.transform.localEulerAngles = new Vector3(dirt_br.transform.rotation.x, 0, dirt_bl.transform.rotation.z);
-				dirt_bl.transform.localEulerAngles = new Vector3(dirt_bl.transform.rotation.x, 0, dirt_bl.transform.rotation.z);
-				dirt_fr.transform.localEulerAngles = new Vector3(dirt_fr.transform.rotation.x, 0, dirt_fr.transform.rotation.z);
-				dirt_fl.transform.localEulerAngles = new Vector3(dirt_fl.transform.rotation.x, 0, dirt_fl.transform.rotation.z);
+				dirt_br.transform.localEulerAngles = new Vector3(dirt_br.transform.localEulerAngles.x, 0, dirt_br.transform.localEulerAngles.z);
+				dirt_bl.transform.localEulerAngles = new Vector3(dirt_bl.transform.localEulerAngles.x, 0, dirt_bl.transform.localEulerAngles.z);
+				dirt_fr.transform.localEulerAngles = new Vector3(dirt_fr.transform.localEulerAngles.x, 0, dirt_fr.transform.localEulerAngles.z);
+				dirt_fl.transform.localEulerAngles = new Vector3(dirt_fl.transform.localEulerAngles.x, 0, dirt_fl.transform.localEulerAngles.z);
 				
 			}
 			
@@ -353,7 +353,7 @@ public class CarControl : MonoBehaviour
 
 		
 		// With no throttle, RPM falls by 100 per second and every wheel brakes with maxBrake plus
-		// brake_move.
+		// brake_move, taken 1.4 times with full drive.
 		if( accel == 0)
 		{	
 			if(RPM>100){
@@ -361,12 +361,12 @@ public class CarControl : MonoBehaviour
 			}
 			
 			
+			if(polny_privod == 1)
+			{
+				brakeee*=1.4f;
+			}
 			foreach(WheelCollider wheel in WColBack)
 			{
-				if(polny_privod == 1)
-				{
-					brakeee*=1.4f;
-				}
 				
 				wheel.brakeTorque = maxBrake + brakeee;
 				

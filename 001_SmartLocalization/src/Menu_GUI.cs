@@ -97,6 +97,8 @@ public class Menu_GUI : MonoBehaviour {
 				QualitySettings.SetQualityLevel(Texture_Quality-1, false);
 				PlayerPrefs.SetInt("Texture_Quality", Texture_Quality);
 				PlayerPrefs.Save();
+				// The warning shows while the choice differs from the level the game started with.
+				ChacheQuality = Texture_Quality != TQB;
 			}
 			if(ChacheQuality)GUI.Box(new Rect (Screen.width-Screen.height*0.6f, 0, Screen.height*0.6f, Screen.height*0.6f), str_Warning, styleWarning);
 

@@ -291,7 +291,7 @@ public class Respaun : MonoBehaviour {
         random = Random.Range(18, 20);
         if (random == 18)
         {
-            instance3 = Instantiate(Count, CP18.position, CP9.rotation) as GameObject;
+            instance3 = Instantiate(Count, CP18.position, CP18.rotation) as GameObject;
         }
         else if (random == 19)
         {

@@ -618,9 +618,8 @@ public class Shop_v2 : MonoBehaviour {
 
 		//Автомобили выбранные для гонки
 		if (!PlayerPrefs.HasKey ("CarChose")) {
-			// On the first run, the field keeps its current value until the key is read on a later
-			// load.
 			PlayerPrefs.SetInt ("CarChose", 1);
+			CarChose = 1;
 		} else {
 			CarChose = PlayerPrefs.GetInt ("CarChose");
 			Debug.Log(CarChose);
