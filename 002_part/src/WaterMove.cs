@@ -19,9 +19,9 @@ public class WaterMove : MonoBehaviour {
 		var t = Time.@time;
 		// E.g. 10 s at speed 0.7 gives offset 1.05.
 		var moveX = (t * this.speed * (float)0.15);
-		if (moveX == 10)
+		if (moveX >= 10)
 		{
-			moveX = (float)0;
+			moveX = moveX % 10;
 		}
 		this.gameObject.renderer.material.mainTextureOffset = new Vector2(moveX, (float)0);
 		var alpha2 = this.alpha;
