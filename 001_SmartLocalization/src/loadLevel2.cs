@@ -8,7 +8,7 @@ using System.Collections;
 
 public class loadLevel2:MonoBehaviour {
     
-    private System.Int32 FontSize = 10;
+    private int FontSize = 10;
     
     public GUIStyle styleButton = new GUIStyle();
     

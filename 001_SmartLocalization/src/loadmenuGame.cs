@@ -8,7 +8,7 @@ using System.Collections;
 
 public class loadmenuGame:MonoBehaviour {
     
-    private System.Int32 FontSize = 10;
+    private int FontSize = 10;
     
     public GUIStyle styleButton = new GUIStyle();
     
@@ -49,7 +49,7 @@ public class loadmenuGame:MonoBehaviour {
         styleButton.fontSize = FontSize;
         // Quality is stored 1-based but SetQualityLevel takes a 0-based index, so the default 3
         // becomes index 2.
-        System.Int32 Quality = 3;
+        int Quality = 3;
         if (PlayerPrefs.HasKey("Texture_Quality")) {
             Quality = PlayerPrefs.GetInt("Texture_Quality");
             QualitySettings.SetQualityLevel(Quality-1, false);

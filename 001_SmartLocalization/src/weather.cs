@@ -15,29 +15,29 @@ public class weather:MonoBehaviour {
     
     void Start() {
         // Max is exclusive, so values run 1 to 5; 4 and 5 both fall to the else branch.
-        System.Int32 random_intensity = UnityEngine.Random.Range(1, 6);
+        int random_intensity = UnityEngine.Random.Range(1, 6);
         if (random_intensity == 1) {
-            UnityEngine.Object.Destroy(rain2);
-            UnityEngine.Object.Destroy(rain3);
+            Destroy(rain2);
+            Destroy(rain3);
             DL.intensity = 0.2f;
         }
         else
         if (random_intensity == 2) {
-            UnityEngine.Object.Destroy(rain3);
-            UnityEngine.Object.Destroy(rain1);
+            Destroy(rain3);
+            Destroy(rain1);
             DL.intensity = 0.1f;
         }
         else
         if (random_intensity == 3) {
-            UnityEngine.Object.Destroy(rain2);
-            UnityEngine.Object.Destroy(rain1);
+            Destroy(rain2);
+            Destroy(rain1);
             DL.intensity = 0.2f;
         }
         else {
             // Two in five starts: all rain removed, light left at its scene intensity.
-            UnityEngine.Object.Destroy(rain3);
-            UnityEngine.Object.Destroy(rain1);
-            UnityEngine.Object.Destroy(rain2);
+            Destroy(rain3);
+            Destroy(rain1);
+            Destroy(rain2);
         }
     }
     

@@ -1,39 +1,25 @@
 using UnityEngine;
 
-[System.Serializable]
 public class WaterMove : MonoBehaviour {
 
-	public float speed;
-	public float alpha;
-	public float waveScale;
-
-	public WaterMove() 
-	{
-		this.speed = (float)0.7;
-		this.alpha = (float)0.5;
-		this.waveScale = 3;
-	}
+	public float speed = 0.7f;
+	public float alpha = 0.5f;
+	public float waveScale = 3;
 
 	public void Update ()
 	{
-		var t = Time.@time;
+		var t = Time.time;
 		// E.g. 10 s at speed 0.7 gives offset 1.05.
-		var moveX = (t * this.speed * (float)0.15);
+		var moveX = (t * this.speed * 0.15f);
 		if (moveX >= 10)
 		{
 			moveX = moveX % 10;
 		}
-		this.gameObject.renderer.material.mainTextureOffset = new Vector2(moveX, (float)0);
-		var alpha2 = this.alpha;
-		Color tempVar_color;
+		this.gameObject.renderer.material.mainTextureOffset = new Vector2(moveX, 0);
 		// Color is a struct copy, so assigning it back is what applies the alpha.
-		tempVar_color = this.gameObject.renderer.material.color;
-		tempVar_color.a = alpha2;
-		this.gameObject.renderer.material.color = tempVar_color;
+		Color color = this.gameObject.renderer.material.color;
+		color.a = this.alpha;
+		this.gameObject.renderer.material.color = color;
 		this.gameObject.renderer.material.mainTextureScale = new Vector2(this.waveScale, this.waveScale);
-	}
-
-	public void Main ()
-	{
 	}
 }
