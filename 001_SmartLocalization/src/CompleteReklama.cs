@@ -53,7 +53,7 @@ public class CompleteReklama : MonoBehaviour {
 		l_interAd = AdmobManager.Get<InterstitialAd>(name);
 		l_interAd.Load();
 		// The load handler is attached only after Load() is called.
-		l_interAd.OnAdLoaded = (Argument_One_ID_ONLY)System.Delegate.Combine(l_interAd.OnAdLoaded, new Argument_One_ID_ONLY(MyCustom_OnAdLoadedEvent));
+		l_interAd.OnAdLoaded += MyCustom_OnAdLoadedEvent;
 	}
 
 	public void ShowReklama(){

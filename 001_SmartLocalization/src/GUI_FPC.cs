@@ -111,7 +111,7 @@ public class GUI_FPC : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider myTrigger) {
 		//выход из фпс на авто камеру
-		if(myTrigger.gameObject.tag.ToString()=="tractor1"){
+		if(myTrigger.gameObject.tag=="tractor1"){
 			Debug.Log("ХУЙ");
 			// The walker is moved back to the respawn point before being disabled, so the next
 			// walk starts from there.
