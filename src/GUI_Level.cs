@@ -1337,16 +1337,16 @@ public void SetRectGUIControlAuto() // Установить координаты
 	/// keeps its previous value. An object farther than 1e9 units is never chosen.
 	/// </summary>
 	private void Find() { // найти ближайшую точку для спавна человека
-		var ar = GameObject.FindGameObjectsWithTag("fpc");
-		Debug.Log(ar.Length);
+		var points = GameObject.FindGameObjectsWithTag("fpc");
+		Debug.Log(points.Length);
 	    float dist = 0f;
-	    float lastDist = 1000000000f;
-	    for (int i = 0; i<ar.Length;i++)
+	    float minDist = 1000000000f;
+	    for (int i = 0; i<points.Length;i++)
 	    {
-	       dist = Vector3.Distance(ar[i].transform.position, transform.position);
-	       if (dist<lastDist) {
-	       lastDist = dist;
-	       	PointRespFPC = ar[i] ;
+	       dist = Vector3.Distance(points[i].transform.position, transform.position);
+	       if (dist<minDist) {
+	       minDist = dist;
+	       	PointRespFPC = points[i] ;
 	        Debug.Log(""+i+"  "+dist+"");
 	       }
 	    }

@@ -14,8 +14,8 @@ public class Menu_GUI : MonoBehaviour {
 	public Transform start, end, end2;
 	public Light DL;
 	float arriveTime=0.2f;
-	int TQB=3;
-	bool ChacheQuality;
+	int startQuality=3;
+	bool qualityChanged;
 	bool RU=true;
 	string str_Map="Карта", str_RU="RUS", str_gif="Мы добрые :) Поэтому держите в подарок 40 000 рублей. Купите себе машину или прокачайте УАЗик", str_shadow="Тени";
 	string str_Game="Играть", str_Setting="Настройки", str_Garage="Гараж", str_Texture_Quality="Качество текстур", str_Volume="Звук", str_Distanse="Дистанция обзора", str_Grass="Трава";
@@ -98,9 +98,9 @@ public class Menu_GUI : MonoBehaviour {
 				PlayerPrefs.SetInt("Texture_Quality", Texture_Quality);
 				PlayerPrefs.Save();
 				// The warning shows while the choice differs from the level the game started with.
-				ChacheQuality = Texture_Quality != TQB;
+				qualityChanged = Texture_Quality != startQuality;
 			}
-			if(ChacheQuality)GUI.Box(new Rect (Screen.width-Screen.height*0.6f, 0, Screen.height*0.6f, Screen.height*0.6f), str_Warning, styleWarning);
+			if(qualityChanged)GUI.Box(new Rect (Screen.width-Screen.height*0.6f, 0, Screen.height*0.6f, Screen.height*0.6f), str_Warning, styleWarning);
 
 			GUI.Box(new Rect (Screen.height*0.81f, Screen.height*0.04f, Screen.height*0.6f, Screen.height*0.2f), str_shadow, styleSet);
 			if(GUI.Button(new Rect (Screen.height*1.41f, Screen.height*0.04f, Screen.height*0.2f, Screen.height*0.2f),string.Empty ,st_Shadows)){
@@ -188,13 +188,13 @@ public class Menu_GUI : MonoBehaviour {
 	void Start(){
 		st_Shadows=st_on; st_Grass=st_on; st_Volume=st_on;
 		if(!PlayerPrefs.HasKey("Many"))PlayerPrefs.SetInt("Many", 0);
-		int w= PlayerPrefs.GetInt("Many");
+		int money= PlayerPrefs.GetInt("Many");
 		// One-time tenfold rescale of the stored money, guarded by the "Devalvation" key. For
-		// example, 3000 becomes 30000. w is scaled too, because the gift below is added to w and
-		// would otherwise undo the rescale.
+		// example, 3000 becomes 30000. money is scaled too, because the gift below is added to it
+		// and would otherwise undo the rescale.
 		if(!PlayerPrefs.HasKey("Devalvation")){
-			PlayerPrefs.SetInt("Many", w*10);
-			w*=10;
+			PlayerPrefs.SetInt("Many", money*10);
+			money*=10;
 			PlayerPrefs.SetInt("Devalvation", 10);
 			PlayerPrefs.Save();
 		}
@@ -219,7 +219,7 @@ public class Menu_GUI : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("StartGift")){
 			PlayerPrefs.SetInt("StartGift", 1);
 			startGift=true;
-			 PlayerPrefs.SetInt("Many", w+40000);
+			 PlayerPrefs.SetInt("Many", money+40000);
 			 PlayerPrefs.Save();
 		}
 
@@ -241,8 +241,8 @@ public class Menu_GUI : MonoBehaviour {
 		if(Volume==1){str_Volume_Bool="On";st_Volume=st_on;GetComponent<AudioSource>().mute=false;}
 		else {str_Volume_Bool="Off";st_Volume=st_off;GetComponent<AudioSource>().mute=true;}}
 		if (PlayerPrefs.HasKey("Shadow")) {
-			int it=1; it=PlayerPrefs.GetInt("Shadow");
-			if(it==1){
+			int shadow=PlayerPrefs.GetInt("Shadow");
+			if(shadow==1){
 				st_Shadows=st_on; bool_shadow=true;
 				DL.shadows=LightShadows.Hard; 
 			}else{bool_shadow=false;
@@ -257,7 +257,7 @@ public class Menu_GUI : MonoBehaviour {
 
 		if (PlayerPrefs.HasKey("Texture_Quality")) {
 			Texture_Quality = PlayerPrefs.GetInt("Texture_Quality");
-			TQB=Texture_Quality;
+			startQuality=Texture_Quality;
 		}
 		if (PlayerPrefs.HasKey("Distance")) {
 			Distance = PlayerPrefs.GetInt("Distance");
@@ -266,18 +266,18 @@ public class Menu_GUI : MonoBehaviour {
 	
 		// Only values 1 to 6 activate a car. Any other value shows none.
 		if(!PlayerPrefs.HasKey("CarChose"))PlayerPrefs.SetInt("CarChose", 1);
-		int cr=   PlayerPrefs.GetInt("CarChose");
-		if(cr==1){
+		int carChose=   PlayerPrefs.GetInt("CarChose");
+		if(carChose==1){
 			car1.SetActive(true);
-		} else if(cr==2){
+		} else if(carChose==2){
 			car2.SetActive(true);
-		}else if(cr==3){
+		}else if(carChose==3){
 			car3.SetActive(true);
-		}else if(cr==4){
+		}else if(carChose==4){
 			car4.SetActive(true);
-		}else if(cr==5){
+		}else if(carChose==5){
 			car5.SetActive(true);
-		}else if(cr==6){
+		}else if(carChose==6){
 			car6.SetActive(true);
 		}
 	}

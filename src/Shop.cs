@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shop screen drawn with IMGUI. All five showroom cars share one set of widgets. NumberCar (1–5)
-/// picks which car's fields and PlayerPrefs keys are used, and buyed holds the dialog state for the
-/// shown car.
+/// picks which car's fields and PlayerPrefs keys are used, and buyDialog holds the dialog state
+/// for the shown car.
 /// </summary>
 public class Shop : MonoBehaviour
 {
@@ -45,7 +45,7 @@ public class Shop : MonoBehaviour
     /// Dialog state for the shown car. 0 is browsing, 1–3 is confirming upgrade 1–3, and 5 is
     /// confirming purchase of a locked car. Every arrow press ends with it back at 0.
     /// </summary>
-    int buyed = 0;
+    int buyDialog = 0;
     /// <summary>
     /// Ownership of cars 2–5, where 1 means owned. These initial values must match the defaults
     /// CarOpen() writes for missing keys, because on first run the fields are not read back from
@@ -481,7 +481,7 @@ public class Shop : MonoBehaviour
             // Update.
             if (NumberCar == 1)
             {
-                buyed = 0;
+                buyDialog = 0;
                 Car1.gameObject.SetActive(true);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(false);
@@ -490,7 +490,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 2)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(true);
                 Car3.gameObject.SetActive(false);
@@ -499,7 +499,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 3)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(true);
@@ -508,7 +508,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 4)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(false);
@@ -517,7 +517,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 5)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(false);
@@ -526,7 +526,7 @@ public class Shop : MonoBehaviour
             }
             // Whatever the branch above set, the switch ends in browsing state, so a dialog opened
             // for the previous car never carries over to the next one.
-            buyed = 0;
+            buyDialog = 0;
         }
 
         //LEFT
@@ -545,7 +545,7 @@ public class Shop : MonoBehaviour
             }
             if (NumberCar == 1)
             {
-                buyed = 0;
+                buyDialog = 0;
                 Car1.gameObject.SetActive(true);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(false);
@@ -554,7 +554,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 2)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(true);
                 Car3.gameObject.SetActive(false);
@@ -563,7 +563,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 3)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(true);
@@ -572,7 +572,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 4)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(false);
@@ -581,7 +581,7 @@ public class Shop : MonoBehaviour
             }
             else if (NumberCar == 5)
             {
-                buyed = 4;
+                buyDialog = 4;
                 Car1.gameObject.SetActive(false);
                 Car2.gameObject.SetActive(false);
                 Car3.gameObject.SetActive(false);
@@ -589,7 +589,7 @@ public class Shop : MonoBehaviour
                 Car5.gameObject.SetActive(true);
             }
             // Ends in browsing state for the same reason as the right arrow.
-            buyed = 0;
+            buyDialog = 0;
         }
 
         //AGRGate
@@ -600,7 +600,7 @@ public class Shop : MonoBehaviour
         if (NumberCar == 1)
         {
                 // Car 1 has no lock branch. It always shows its upgrades and Select.
-                if (buyed == 0)
+                if (buyDialog == 0)
                 {
 
                     // Unbought upgrades are clickable and open their dialog. The row is three
@@ -611,21 +611,21 @@ public class Shop : MonoBehaviour
                     {
                         if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_1))
                         {
-                            buyed = 1;
+                            buyDialog = 1;
                         }
                     }
                     if (t1_2 == 0)
                     {
                         if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.075f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_2))
                         {
-                            buyed = 2;
+                            buyDialog = 2;
                         }
                     }
                     if (t1_3 == 0)
                     {
                         if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.15f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_3))
                         {
-                            buyed = 3;
+                            buyDialog = 3;
                         }
                     }
 
@@ -681,10 +681,10 @@ public class Shop : MonoBehaviour
                         }
                     }
                 }
-                else if (buyed != 4)
+                else if (buyDialog != 4)
                 {
                     //info
-                    if (buyed == 1)
+                    if (buyDialog == 1)
                     {
                         // The info panel is 1h by 0.5h, centred, from 0.2h to 0.7h. Below it at
                         // 0.72h, Buy and Cancel are each 0.49h wide with a 0.02h gap, spanning the
@@ -693,12 +693,12 @@ public class Shop : MonoBehaviour
                         GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info1, info_1);
                     }
 
-                    if (buyed == 2)
+                    if (buyDialog == 2)
                     {
                         GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info2, info_1);
                     }
 
-                    if (buyed == 3)
+                    if (buyDialog == 3)
                     {
                         GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info3, info_1);
                     }
@@ -707,7 +707,7 @@ public class Shop : MonoBehaviour
                     {
                         // Each upgrade costs a flat 10000. With too little money nothing is
                         // written and the dialog stays open.
-                        if (buyed == 1)
+                        if (buyDialog == 1)
                         {
                             if (Many >= 10000)
                             {
@@ -720,10 +720,10 @@ public class Shop : MonoBehaviour
                                 PlayerPrefs.SetInt("t1_1", 1);
                                 PlayerPrefs.Save();
                                 t1_1 = 1;
-                                buyed = 0;
+                                buyDialog = 0;
                             }
                         }
-                        else if (buyed == 2)
+                        else if (buyDialog == 2)
                         {
                             if (Many >= 10000)
                             {
@@ -731,10 +731,10 @@ public class Shop : MonoBehaviour
                                 PlayerPrefs.SetInt("t1_2", 1);
                                 PlayerPrefs.Save();
                                 t1_2 = 1;
-                                buyed = 0;
+                                buyDialog = 0;
                             }
                         }
-                        else if (buyed == 3)
+                        else if (buyDialog == 3)
                         {
                             if (Many >= 10000)
                             {
@@ -742,7 +742,7 @@ public class Shop : MonoBehaviour
                                 PlayerPrefs.SetInt("t1_3", 1);
                                 PlayerPrefs.Save();
                                 t1_3 = 1;
-                                buyed = 0;
+                                buyDialog = 0;
                             }
                         }
                     }
@@ -751,7 +751,7 @@ public class Shop : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                     {
                         // Cancel only closes the dialog. Nothing is stored.
-                        buyed = 0;
+                        buyDialog = 0;
                     }
                 }
 
@@ -759,34 +759,34 @@ public class Shop : MonoBehaviour
             else if (NumberCar == 2)
         {
             // Cars 2–5 repeat car 1's layout with their own tN_M keys, plus a lock. When the car
-            // is not owned, only a Buy button shows; pressing it sets buyed to 5, which opens the
-            // price dialog.
+            // is not owned, only a Buy button shows; pressing it sets buyDialog to 5, which opens
+            // the price dialog.
             if (CarOpen2 == 1)
             {
                 // Reached only once the car is owned. The values 1–3 are only ever set from here,
                 // so the lock branch never sees them.
-                if (buyed == 0)
+                if (buyDialog == 0)
                 {
 
                     if (t2_1 == 0)
                     {
                         if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_1))
                         {
-                            buyed = 1;
+                            buyDialog = 1;
                         }
                     }
                     if (t2_2 == 0)
                     {
                         if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.075f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_2))
                         {
-                            buyed = 2;
+                            buyDialog = 2;
                         }
                     }
                     if (t2_3 == 0)
                     {
                         if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.15f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_3))
                         {
-                            buyed = 3;
+                            buyDialog = 3;
                         }
                     }
 
@@ -834,27 +834,27 @@ public class Shop : MonoBehaviour
                         }
                     }
                 }
-                else if (buyed != 4)
+                else if (buyDialog != 4)
                 {
                     //info
-                    if (buyed == 1)
+                    if (buyDialog == 1)
                     {
                         GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info1, info_1);
                     }
 
-                    if (buyed == 2)
+                    if (buyDialog == 2)
                     {
                         GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info2, info_1);
                     }
 
-                    if (buyed == 3)
+                    if (buyDialog == 3)
                     {
                         GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info3, info_1);
                     }
                     //BUY TUNNING
                     if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
                     {
-                        if (buyed == 1)
+                        if (buyDialog == 1)
                         {
                             if (Many >= 10000)
                             {
@@ -862,10 +862,10 @@ public class Shop : MonoBehaviour
                                 PlayerPrefs.SetInt("t2_1", 1);
                                 PlayerPrefs.Save();
                                 t2_1 = 1;
-                                buyed = 0;
+                                buyDialog = 0;
                             }
                         }
-                        else if (buyed == 2)
+                        else if (buyDialog == 2)
                         {
                             if (Many >= 10000)
                             {
@@ -873,10 +873,10 @@ public class Shop : MonoBehaviour
                                 PlayerPrefs.SetInt("t2_2", 1);
                                 PlayerPrefs.Save();
                                 t2_2 = 1;
-                                buyed = 0;
+                                buyDialog = 0;
                             }
                         }
-                        else if (buyed == 3)
+                        else if (buyDialog == 3)
                         {
                             if (Many >= 10000)
                             {
@@ -884,7 +884,7 @@ public class Shop : MonoBehaviour
                                 PlayerPrefs.SetInt("t2_3", 1);
                                 PlayerPrefs.Save();
                                 t2_3 = 1;
-                                buyed = 0;
+                                buyDialog = 0;
                             }
                         }
                     }
@@ -892,16 +892,16 @@ public class Shop : MonoBehaviour
                     //CANCEL buy
                     if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                     {
-                        buyed = 0;
+                        buyDialog = 0;
                     }
                 }
             }
-            else if (buyed != 5)
+            else if (buyDialog != 5)
             {
                 // The locked-car Buy button is centred at the bottom, the same size as Select.
                 if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.15f, Screen.height * 0.86f, Screen.height * 0.3f, Screen.height * 0.14f), str_buy, btn_buy))
                 {
-                    buyed = 5;
+                    buyDialog = 5;
                 }
             }
             else
@@ -911,7 +911,7 @@ public class Shop : MonoBehaviour
 
                 if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                 {
-                    buyed = 0;
+                    buyDialog = 0;
                 }
 
                 if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
@@ -927,7 +927,7 @@ public class Shop : MonoBehaviour
                         // Updating the field switches this car to the owned branch from the next
                         // pass on.
                         CarOpen2 = 1;
-                        buyed = 0;
+                        buyDialog = 0;
                     }
                 }
             }
@@ -937,28 +937,28 @@ public class Shop : MonoBehaviour
                 // Same flow as car 2, using the t3_* keys, "CarOpened3" and CarPrice3.
                 if (CarOpen3 == 1)
                 {
-                    if (buyed == 0)
+                    if (buyDialog == 0)
                     {
 
                         if (t3_1 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_1))
                             {
-                                buyed = 1;
+                                buyDialog = 1;
                             }
                         }
                         if (t3_2 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.075f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_2))
                             {
-                                buyed = 2;
+                                buyDialog = 2;
                             }
                         }
                         if (t3_3 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.15f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_3))
                             {
-                                buyed = 3;
+                                buyDialog = 3;
                             }
                         }
 
@@ -1006,27 +1006,27 @@ public class Shop : MonoBehaviour
                             }
                         }
                     }
-                    else if (buyed != 4)
+                    else if (buyDialog != 4)
                     {
                         //info
-                        if (buyed == 1)
+                        if (buyDialog == 1)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info1, info_1);
                         }
 
-                        if (buyed == 2)
+                        if (buyDialog == 2)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info2, info_1);
                         }
 
-                        if (buyed == 3)
+                        if (buyDialog == 3)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info3, info_1);
                         }
                         //BUY TUNNING
                         if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
                         {
-                            if (buyed == 1)
+                            if (buyDialog == 1)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1034,10 +1034,10 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t3_1", 1);
                                     PlayerPrefs.Save();
                                     t3_1 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
-                            else if (buyed == 2)
+                            else if (buyDialog == 2)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1045,10 +1045,10 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t3_2", 1);
                                     PlayerPrefs.Save();
                                     t3_2 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
-                            else if (buyed == 3)
+                            else if (buyDialog == 3)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1056,7 +1056,7 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t3_3", 1);
                                     PlayerPrefs.Save();
                                     t3_3 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
                         }
@@ -1064,15 +1064,15 @@ public class Shop : MonoBehaviour
                         //CANCEL buy
                         if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                         {
-                            buyed = 0;
+                            buyDialog = 0;
                         }
                     }
                 }
-                else if (buyed != 5)
+                else if (buyDialog != 5)
                 {
                     if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.15f, Screen.height * 0.86f, Screen.height * 0.3f, Screen.height * 0.14f), str_buy, btn_buy))
                     {
-                        buyed = 5;
+                        buyDialog = 5;
                     }
                 }
                 else
@@ -1081,7 +1081,7 @@ public class Shop : MonoBehaviour
 
                     if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                     {
-                        buyed = 0;
+                        buyDialog = 0;
                     }
 
                     if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
@@ -1092,7 +1092,7 @@ public class Shop : MonoBehaviour
                             PlayerPrefs.SetInt("CarOpened3", 1);
                             PlayerPrefs.Save();
                             CarOpen3 = 1;
-                            buyed = 0;
+                            buyDialog = 0;
                         }
                     }
                 }
@@ -1102,27 +1102,27 @@ public class Shop : MonoBehaviour
                 // Same flow as car 2, using the t4_* keys, "CarOpened4" and CarPrice4.
                 if (CarOpen4 == 1)
                 {
-                    if (buyed == 0)
+                    if (buyDialog == 0)
                     {
                         if (t4_1 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_1))
                             {
-                                buyed = 1;
+                                buyDialog = 1;
                             }
                         }
                         if (t4_2 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.075f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_2))
                             {
-                                buyed = 2;
+                                buyDialog = 2;
                             }
                         }
                         if (t4_3 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.15f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_3))
                             {
-                                buyed = 3;
+                                buyDialog = 3;
                             }
                         }
 
@@ -1170,27 +1170,27 @@ public class Shop : MonoBehaviour
                             }
                         }
                     }
-                    else if (buyed != 4)
+                    else if (buyDialog != 4)
                     {
                         //info
-                        if (buyed == 1)
+                        if (buyDialog == 1)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info1, info_1);
                         }
 
-                        if (buyed == 2)
+                        if (buyDialog == 2)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info2, info_1);
                         }
 
-                        if (buyed == 3)
+                        if (buyDialog == 3)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info3, info_1);
                         }
                         //BUY TUNNING
                         if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
                         {
-                            if (buyed == 1)
+                            if (buyDialog == 1)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1198,10 +1198,10 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t4_1", 1);
                                     PlayerPrefs.Save();
                                     t4_1 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
-                            else if (buyed == 2)
+                            else if (buyDialog == 2)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1209,10 +1209,10 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t4_2", 1);
                                     PlayerPrefs.Save();
                                     t4_2 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
-                            else if (buyed == 3)
+                            else if (buyDialog == 3)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1220,7 +1220,7 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t4_3", 1);
                                     PlayerPrefs.Save();
                                     t4_3 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
                         }
@@ -1228,15 +1228,15 @@ public class Shop : MonoBehaviour
                         //CANCEL buy
                         if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                         {
-                            buyed = 0;
+                            buyDialog = 0;
                         }
                     }
                 }
-                else if (buyed != 5)
+                else if (buyDialog != 5)
                 {
                     if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.15f, Screen.height * 0.86f, Screen.height * 0.3f, Screen.height * 0.14f), str_buy, btn_buy))
                     {
-                        buyed = 5;
+                        buyDialog = 5;
                     }
                 }
                 else
@@ -1246,7 +1246,7 @@ public class Shop : MonoBehaviour
 
                     if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                     {
-                        buyed = 0;
+                        buyDialog = 0;
                     }
 
                     if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
@@ -1257,7 +1257,7 @@ public class Shop : MonoBehaviour
                             PlayerPrefs.SetInt("CarOpened4", 1);
                             PlayerPrefs.Save();
                             CarOpen4 = 1;
-                            buyed = 0;
+                            buyDialog = 0;
                         }
                     }
                 }
@@ -1267,28 +1267,28 @@ public class Shop : MonoBehaviour
                 // Same flow as car 2, using the t5_* keys, "CarOpened5" and CarPrice5.
                 if (CarOpen5 == 1)
                 {
-                    if (buyed == 0)
+                    if (buyDialog == 0)
                     {
 
                         if (t5_1 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.3f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_1))
                             {
-                                buyed = 1;
+                                buyDialog = 1;
                             }
                         }
                         if (t5_2 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.075f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_2))
                             {
-                                buyed = 2;
+                                buyDialog = 2;
                             }
                         }
                         if (t5_3 == 0)
                         {
                             if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.15f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, btn_t1_3))
                             {
-                                buyed = 3;
+                                buyDialog = 3;
                             }
                         }
 
@@ -1336,27 +1336,27 @@ public class Shop : MonoBehaviour
                             }
                         }
                     }
-                    else if (buyed != 4)
+                    else if (buyDialog != 4)
                     {
                         //info
-                        if (buyed == 1)
+                        if (buyDialog == 1)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info1, info_1);
                         }
 
-                        if (buyed == 2)
+                        if (buyDialog == 2)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info2, info_1);
                         }
 
-                        if (buyed == 3)
+                        if (buyDialog == 3)
                         {
                             GUI.Box(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 1f, Screen.height * 0.5f), str_info3, info_1);
                         }
                         //BUY TUNNING
                         if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
                         {
-                            if (buyed == 1)
+                            if (buyDialog == 1)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1364,10 +1364,10 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t5_1", 1);
                                     PlayerPrefs.Save();
                                     t5_1 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
-                            else if (buyed == 2)
+                            else if (buyDialog == 2)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1375,10 +1375,10 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t5_2", 1);
                                     PlayerPrefs.Save();
                                     t5_2 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
-                            else if (buyed == 3)
+                            else if (buyDialog == 3)
                             {
                                 if (Many >= 10000)
                                 {
@@ -1386,7 +1386,7 @@ public class Shop : MonoBehaviour
                                     PlayerPrefs.SetInt("t5_3", 1);
                                     PlayerPrefs.Save();
                                     t5_3 = 1;
-                                    buyed = 0;
+                                    buyDialog = 0;
                                 }
                             }
                         }
@@ -1394,15 +1394,15 @@ public class Shop : MonoBehaviour
                         //CANCEL buy
                         if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                         {
-                            buyed = 0;
+                            buyDialog = 0;
                         }
                     }
                 }
-                else if (buyed != 5)
+                else if (buyDialog != 5)
                 {
                     if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.15f, Screen.height * 0.86f, Screen.height * 0.3f, Screen.height * 0.14f), str_buy, btn_buy))
                     {
-                        buyed = 5;
+                        buyDialog = 5;
                     }
                 }
                 else
@@ -1412,7 +1412,7 @@ public class Shop : MonoBehaviour
 
                     if (GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_cancel, btn_buy))
                     {
-                        buyed = 0;
+                        buyDialog = 0;
                     }
 
                     if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.height * 0.5f, Screen.height * 0.72f, Screen.height * 0.49f, Screen.height * 0.2f), str_buy, btn_buy))
@@ -1423,7 +1423,7 @@ public class Shop : MonoBehaviour
                             PlayerPrefs.SetInt("CarOpened5", 1);
                             PlayerPrefs.Save();
                             CarOpen5 = 1;
-                            buyed = 0;
+                            buyDialog = 0;
                         }
                     }
                 }
