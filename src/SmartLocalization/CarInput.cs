@@ -41,7 +41,7 @@ public class CarInput : MonoBehaviour {
 	bool changingGear = false, centerSteer;
 
 	public bool key=false;
-	bool abc=false;
+	bool steerReleased=false;
 
 	bool beginRace =false;
 	bool beginDev =false;
@@ -344,10 +344,10 @@ public class CarInput : MonoBehaviour {
 
 
 	void Update () {
-		// abc is set when a steer button is released. Steering then returns toward centre at 5 per
-		// second and snaps to 0 once inside ±0.2. For example, at 60 fps 0.5 falls to about 0.17
-		// in 4 frames, then snaps to 0.
-		if(abc){
+		// steerReleased is set when a steer button is released. Steering then returns toward centre
+		// at 5 per second and snaps to 0 once inside ±0.2. For example, at 60 fps 0.5 falls to
+		// about 0.17 in 4 frames, then snaps to 0.
+		if(steerReleased){
 			if(steerInput*10 < -1){
 				steerInput += Time.deltaTime*5;
 			}
@@ -417,13 +417,13 @@ public class CarInput : MonoBehaviour {
 							steerInput -= Time.deltaTime*2.5f;
 						}
 					}
-					abc = false;
+					steerReleased = false;
 					leftPedalGUI.color = new Color(0.5f,0.5f,0.5f,1);
 				}
 			}
 			if(Input.GetTouch(i).phase == TouchPhase.Ended){
 				if(leftPedalGUI.HitTest(Input.GetTouch(i).position)){
-					abc =true;
+					steerReleased =true;
 					leftPedalGUI.color = new Color(0.5f,0.5f,0.5f,0.35f);
 				}
 			}
@@ -439,13 +439,13 @@ public class CarInput : MonoBehaviour {
 							steerInput += Time.deltaTime*2.5f;
 						}
 					}
-					abc = false;
+					steerReleased = false;
 					rightPedalGUI.color = new Color(0.5f,0.5f,0.5f,1);
 				}
 			}
 			if(Input.GetTouch(i).phase == TouchPhase.Ended){
 				if(rightPedalGUI.HitTest(Input.GetTouch(i).position)){
-					abc = true;
+					steerReleased = true;
 					rightPedalGUI.color = new Color(0.5f,0.5f,0.5f,0.35f);
 				}
 			}

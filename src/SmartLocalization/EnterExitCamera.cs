@@ -18,18 +18,18 @@ public class EnterExitCamera : MonoBehaviour {
 	}
 	private void SetFontSize(){
 		// Bounds are exclusive, so a width of exactly 1280 gets 65.
-		int h = 0;
+		int fontSize = 0;
 		if(Screen.width>1280)
-			h = 70;
+			fontSize = 70;
 		else if(Screen.width>1024)
-			h = 65;
+			fontSize = 65;
 		else if(Screen.width>870)
-			h = 55;
+			fontSize = 55;
 		else if(Screen.width>480)
-			h = 40;
+			fontSize = 40;
 		else
-			h = 28;
-		st_begin.fontSize = h;
+			fontSize = 28;
+		st_begin.fontSize = fontSize;
 	}
 	private void Localization(){
 		langManager = LanguageManager.Instance;

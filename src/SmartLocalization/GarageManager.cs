@@ -97,7 +97,7 @@ namespace SmartLocalization
 		#endregion
 		
 		#region Objects
-		private GameObject ob;
+		private GameObject shownCar;
 		#endregion
 		
 		#region Unity Methods
@@ -119,7 +119,7 @@ namespace SmartLocalization
 			Messenger.RemoveListener ("showVideo", ShowVideo);
 		}
 		
-		private bool loaderVideo;
+		private bool videoLoaded;
 		
 		/// <summary>
 		/// Reward for a Chartboost video. Money is saved at once, then another video is requested
@@ -127,7 +127,7 @@ namespace SmartLocalization
 		/// </summary>
 		private void ShowVideo()
 		{
-			loaderVideo = false;
+			videoLoaded = false;
 			many+=priceFree;
 			guiCar = true;
 			freeGift = false;
@@ -142,7 +142,7 @@ namespace SmartLocalization
 		
 		private void LoadVideo()
 		{
-			loaderVideo = true;
+			videoLoaded = true;
 		}
 		
 		
@@ -360,9 +360,9 @@ namespace SmartLocalization
 					
 					Vector2 delta = Input.GetTouch(0).deltaPosition;
 					
-					if(ob != null)
+					if(shownCar != null)
 					{
-						ob.transform.Rotate(new Vector3(0,-delta.x*10*Time.deltaTime,0));
+						shownCar.transform.Rotate(new Vector3(0,-delta.x*10*Time.deltaTime,0));
 					}
 				}
 			}
@@ -623,7 +623,7 @@ namespace SmartLocalization
 				{
 					// The Chartboost offer needs a loaded video and allows at most six rewards.
 					// The count starts again at zero each time this screen is created.
-					if(loaderVideo && showAdsCount<6)
+					if(videoLoaded && showAdsCount<6)
 					if(GUI.Button(new Rect(Screen.width*0.5f-Screen.height*0.6666667f+Screen.height*0.02f, Screen.height - (Screen.height*0.6666667f - Screen.height*0.6666667f*0.1f)*0.2026f - Screen.height*0.02f, 
 						Screen.height*0.6666667f-Screen.height*0.6666667f*0.1f,(Screen.height*0.6666667f - Screen.height*0.6666667f*0.1f)*0.2026f),langManager.GetTextValue("showAds"),st_mes_buttonAds))
 					{
@@ -663,7 +663,7 @@ namespace SmartLocalization
 				GUI.Box(new Rect(Screen.width*0.5f - Screen.height*0.45f, Screen.height*0.3672f, Screen.height*0.4f, Screen.height*0.2656f),langManager.GetTextValue("dontGetFree"),st_free);
 			}
 
-			if(loaderVideo && showAdsCount<6)
+			if(videoLoaded && showAdsCount<6)
 			{
 				if(GUI.Button(new Rect(Screen.width*0.5f + Screen.height*0.05f, Screen.height*0.3672f, Screen.height*0.4f, Screen.height*0.2656f),langManager.GetTextValue("getFree") + " "+ priceFree,st_free))
 				{
@@ -900,9 +900,9 @@ namespace SmartLocalization
 			
 			// The preview copy must carry the "car" tag, or DestroyCar will not find it and copies
 			// pile up on each switch.
-			ob = Instantiate(car, respawn.transform.position, respawn.transform.rotation) as GameObject;
+			shownCar = Instantiate(car, respawn.transform.position, respawn.transform.rotation) as GameObject;
 			
-			ob.transform.localScale = new Vector3(1,1,1);
+			shownCar.transform.localScale = new Vector3(1,1,1);
 			
 			// Levels are reset before loading, so a locked car shows base stats with no levels
 			// carried over from the car shown before.

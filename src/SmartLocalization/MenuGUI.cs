@@ -830,19 +830,18 @@ namespace SmartLocalization{
 			}
 			PlayerPrefs.Save();
 			
-			int obscuredPrefsCarTemp = 1;
+			int choseCar = 1;
 			if (!ObscuredPrefs.HasKey("car"))
 			{
 				ObscuredPrefs.SetInt("car", 1);
 			}
 			else 
 			{
-				obscuredPrefsCarTemp = ObscuredPrefs.GetInt("car");
+				choseCar = ObscuredPrefs.GetInt("car");
 			}
 			// The "car" value is 1-based, so the default 1 picks car[0]. It has to stay between 1
 			// and car.Length for this index to exist.
-			GameObject obscuredPrefsCar = car[obscuredPrefsCarTemp-1];
-			Instantiate (obscuredPrefsCar, respawn.transform.position, respawn.transform.rotation);
+			Instantiate (car[choseCar-1], respawn.transform.position, respawn.transform.rotation);
 			
 			if (music==1)
 			{

@@ -125,28 +125,28 @@ namespace SmartLocalization
 			}
 			else
 			{
-				string plat = Application.systemLanguage.ToString();
-				if(plat == "Russian" || plat == "Ukrainian")
+				string systemLang = Application.systemLanguage.ToString();
+				if(systemLang == "Russian" || systemLang == "Ukrainian")
 				{
 					lan = "ru";				
 				}
-				else if(plat == "German")
+				else if(systemLang == "German")
 				{
 					lan = "de";			
 				}
-				else if(plat == "English")
+				else if(systemLang == "English")
 				{
 					lan = "en";			
 				}
-				else if(plat == "Italian")
+				else if(systemLang == "Italian")
 				{
 					lan = "it";				
 				}
-				else if(plat == "Indonesian")
+				else if(systemLang == "Indonesian")
 				{
 					lan = "id";				
 				}
-				else if(plat == "Arabic")
+				else if(systemLang == "Arabic")
 				{
 					// Arabic is stored as "sa" here and only becomes "ar" in the switch below.
 					lan = "sa";				
